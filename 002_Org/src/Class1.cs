@@ -1,0 +1,9 @@
+namespace Org
+{
+	public class Class1
+	{
+		public Class1()
+		{
+		}
+	}
+}
