@@ -444,7 +444,6 @@ namespace Org
         try
         {          
             DAL.CmdType = WiboCmdType.TEXT;
-            psKey=CUtility.ToSQL(psKey,"STRING");
             DAL.ExecNonQuery("BGradeSelDel_sp", "'zh-tw'", "'DELETE'", CUtility.Quote(psKey), CUtility.Quote(psLUpBy));
         }
         catch (Exception ex)
