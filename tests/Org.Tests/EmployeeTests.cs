@@ -8,41 +8,24 @@ namespace Org.Tests
 	// Jobs 9 and 10: employee records and login.
 	public class EmployeeTests
 	{
-		private static CEmployee SaveEmployee(string psEmpID, string psDeptID, bool pbStatus)
-		{
-			CEmployee loEmp = new CEmployee();
-			loEmp.EmployeeID = psEmpID;
-			loEmp.DeptID = psDeptID;
-			loEmp.CLastName = "王";
-			loEmp.CFirstName = "小明";
-			loEmp.Password = "s3cret";
-			loEmp.Status = pbStatus;
-			loEmp.InDate = new DateTime(2020, 1, 2);
-			loEmp.Save(null);
-			return loEmp;
-		}
-
 		[Fact]
 		public void EmployeeIsSavedFoundLoadedEditedListedAndDeleted()
 		{
-			CDepartment loDept = new CDepartment();
-			loDept.DeptCode = "ED901";
-			loDept.CnName = "人事部";
-			loDept.Save(null);
-			SaveEmployee("E901", "ED901", true);
-			SaveEmployee("E902", "ED901", true);
+			OrgData.SaveDept("ED901", "", 1);
+			OrgData.SaveEmployee("E901", "ED901", true);
+			OrgData.SaveEmployee("E902", "ED901", true);
 
 			Assert.True(CEmployee.Exists("E901"));
 			CEmployee loLoaded = new CEmployee("E901");
-			Assert.Equal("人事部", loLoaded.CDeptName);
+			Assert.Equal("ED901部", loLoaded.CDeptName);
 			Assert.Equal(new DateTime(2020, 1, 2), loLoaded.InDate);
 			CEmployee loByUserID = new CEmployee();
 			Assert.True(loByUserID.Load(CEmployee.GetUserID("E901")));
 			Assert.Equal("E901", loByUserID.EmployeeID);
 			Assert.Equal(-1, CEmployee.GetUserID("NOBODY"));
-			loLoaded.EMail = "e901@example.com";
+			loLoaded.EMail = "wang@example.com";
 			loLoaded.Save(null);
-			Assert.Equal("e901@example.com", new CEmployee("E901").EMail);
+			Assert.Equal("wang@example.com", new CEmployee("E901").EMail);
 
 			Assert.Contains(CEmployee.LoadAll().Cast<CEmployee>(), o => o.EmployeeID == "E902");
 			Assert.Contains(CEmployee.LoadPage(1, 1000).Cast<CEmployee>(), o => o.EmployeeID == "E902");
@@ -68,8 +51,8 @@ namespace Org.Tests
 		[Fact]
 		public void FeFormsSeeEmployeesInServiceAndDelTakesOneOutOfService()
 		{
-			SaveEmployee("E911", "ED902", true);
-			SaveEmployee("E912", "ED902", false);
+			OrgData.SaveEmployee("E911", "ED902", true);
+			OrgData.SaveEmployee("E912", "ED902", false);
 
 			Assert.True(CEmployee.ExistsFE("E911"));
 			Assert.False(CEmployee.ExistsFE("E912"));
@@ -87,7 +70,7 @@ namespace Org.Tests
 		[Fact]
 		public void CheckLoginAndCheckUserExist()
 		{
-			SaveEmployee("E921", "ED902", true);
+			OrgData.SaveEmployee("E921", "ED902", true);
 
 			Assert.True(CEmployee.CheckLogin("E921", "s3cret"));
 			Assert.False(CEmployee.CheckLogin("E921", "wrong"));
