@@ -1419,6 +1419,8 @@ namespace Org
 			m_SortIndex = Convert.ToInt32(pdr["SortIndex"] == DBNull.Value ? 0 : pdr["SortIndex"]);;
 			m_NewCode = this.GUID;
             m_BUCode = pdr["BUCode"] == DBNull.Value ? string.Empty : pdr["BUCode"].ToString().Trim();
+			m_SupvID = pdr["SupvID"] == DBNull.Value ? string.Empty : pdr["SupvID"].ToString().Trim();
+			m_AgentID1 = pdr["AgentID1"] == DBNull.Value ? string.Empty : pdr["AgentID1"].ToString().Trim();
 		}
 
 		#endregion

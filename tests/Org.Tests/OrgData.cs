@@ -40,7 +40,8 @@ namespace Org.Tests
 			return loSupv;
 		}
 
-		public static CEmployee SaveEmployee(string psEmpID, string psDeptID, bool pbStatus)
+		public static CEmployee SaveEmployee(string psEmpID, string psDeptID, bool pbStatus, string psGradeID = "",
+			string psPositionID = "", string psAssistantID = "")
 		{
 			CEmployee loEmp = new CEmployee();
 			loEmp.EmployeeID = psEmpID;
@@ -52,6 +53,9 @@ namespace Org.Tests
 			loEmp.EMail = psEmpID + "@example.com";
 			loEmp.Password = "s3cret";
 			loEmp.Status = pbStatus;
+			loEmp.GradeID = psGradeID;
+			loEmp.PositionID = psPositionID;
+			loEmp.AssistantID = psAssistantID;
 			loEmp.InDate = new DateTime(2020, 1, 2);
 			loEmp.Save(null);
 			return loEmp;
