@@ -404,6 +404,7 @@ namespace Org
 
 		public CDepartment(string psKey)
 		{
+			SetDefaultValue();
 			Load(psKey);
 		}
 		#endregion
@@ -954,9 +955,15 @@ namespace Org
 			string sql = "select CnName from NewDepartment_vw where DeptCode = '"+EscapeSql(psDeptID)+"'";
 
 			CDAL oCDAL = new CDAL();
-			oCDAL.CmdType = CmdType.Text;
-			emp = oCDAL.ExecString(sql);
-			oCDAL.CloseConn();
+			try
+			{
+				oCDAL.CmdType = CmdType.Text;
+				emp = oCDAL.ExecString(sql);
+			}
+			finally
+			{
+				oCDAL.CloseConn();
+			}
 			return emp;
 		}
 
@@ -1072,10 +1079,10 @@ namespace Org
 
                 sDeptId = pnDeptLevel.ToString() + ":";
 
-                levelID = psMark.IndexOf(sDeptId);
+                levelID = ("," + psMark).IndexOf("," + sDeptId);
                 if (levelID >= 0)
                 {
-                    string strTemp = psMark.Substring(levelID + 2);
+                    string strTemp = psMark.Substring(levelID + sDeptId.Length);
                     levelID = strTemp.IndexOf(",");
                     if (levelID > 0)
                     {
@@ -1103,6 +1110,10 @@ namespace Org
             {
                 throw;
             }
+            finally
+            {
+                oCDAL.CloseConn();
+            }
 
             return bHit;
         }
@@ -1121,7 +1132,14 @@ namespace Org
             DataView dv;
             CDAL oCDAL = new CDAL();
             DataSet ds = new DataSet();
-            ds = oCDAL.GetDataSet(strSql);
+            try
+            {
+                ds = oCDAL.GetDataSet(strSql);
+            }
+            finally
+            {
+                oCDAL.CloseConn();
+            }
             dv = ds.Tables[0].DefaultView;
             if (dv.Count > 0)
             {
@@ -1312,7 +1330,7 @@ namespace Org
             try
             {
                 oCDAL.CmdType = CmdType.Function;
-                retDepts = oCDAL.ExecString("GetDeptStringByDept_fn",
+                retDepts = oCDAL.ExecString("GetSelfAllChildDeptID_fn",
                     CUtility.ToSQL(deptID, "STRING"));
             }
             catch (Exception ex)

@@ -18,10 +18,10 @@ namespace Org
 		{
 			for ( int i = 0; i < objs.Count; i++ )
 			{
-				CDepartmentSupervisor obj = (CDepartmentSupervisor)objs.List[i];
+				CDepartmentSupervisor obj = ((CDepartmentSupervisor)objs.List[i]).Copy();
 				obj.AddedOrderNo = m_NextAddedOrderNo;
 				m_NextAddedOrderNo++;
-				this.Add( obj );
+				List.Add( obj );
 			}
 		}
 		
@@ -32,7 +32,7 @@ namespace Org
 				CDepartmentSupervisor obj = (CDepartmentSupervisor)arrObj[i];
 				obj.AddedOrderNo = m_NextAddedOrderNo;
 				m_NextAddedOrderNo++;
-				this.Add( obj );
+				List.Add( obj );
 			}
 		}
 
@@ -64,7 +64,7 @@ namespace Org
 				CDepartmentSupervisor obj = (CDepartmentSupervisor)objs.List[i];
 				obj.AddedOrderNo = m_NextAddedOrderNo;
 				m_NextAddedOrderNo++;
-				this.Add( obj );
+				List.Add( obj );
 			}
 		}
 		
@@ -75,7 +75,7 @@ namespace Org
 				CDepartmentSupervisor obj = (CDepartmentSupervisor)arrObj[i];
 				obj.AddedOrderNo = m_NextAddedOrderNo;
 				m_NextAddedOrderNo++;
-				this.Add( obj );
+				List.Add( obj );
 			}
 		}
 

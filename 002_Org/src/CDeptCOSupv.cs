@@ -604,8 +604,14 @@ namespace Org
 			int lnResult;
 			CDAL loDAL = new CDAL();
 			loDAL.CmdType = CmdType.Function;
-			lnResult = loDAL.ExecInt("dbo.DeptIsChildOfMPB_fn", CUtility.Quote(psChildDeptID));
-			loDAL.CloseConn();
+			try
+			{
+				lnResult = loDAL.ExecInt("dbo.DeptIsChildOfMPB_fn", CUtility.Quote(psChildDeptID));
+			}
+			finally
+			{
+				loDAL.CloseConn();
+			}
 			if (lnResult == 1)
 			{
 				return true;
@@ -621,8 +627,14 @@ namespace Org
 			int lnResult;
 			CDAL loDAL = new CDAL();
 			loDAL.CmdType = CmdType.Function;
-			lnResult = loDAL.ExecInt("dbo.DeptIsChildOfBF_fn", CUtility.Quote(psChildDeptID));
-			loDAL.CloseConn();
+			try
+			{
+				lnResult = loDAL.ExecInt("dbo.DeptIsChildOfBF_fn", CUtility.Quote(psChildDeptID));
+			}
+			finally
+			{
+				loDAL.CloseConn();
+			}
 			if (lnResult == 1)
 			{
 				return true;
@@ -638,8 +650,14 @@ namespace Org
 			int lnResult;
 			CDAL loDAL = new CDAL();
 			loDAL.CmdType = CmdType.Function;
-			lnResult = loDAL.ExecInt("dbo.DeptIsChildOfMpeg_fn", CUtility.Quote(psChildDeptID));
-			loDAL.CloseConn();
+			try
+			{
+				lnResult = loDAL.ExecInt("dbo.DeptIsChildOfMpeg_fn", CUtility.Quote(psChildDeptID));
+			}
+			finally
+			{
+				loDAL.CloseConn();
+			}
 			if (lnResult == 1)
 			{
 				return true;
@@ -655,8 +673,14 @@ namespace Org
 			int lnResult;
 			CDAL loDAL = new CDAL();
 			loDAL.CmdType = CmdType.Function;
-			lnResult = loDAL.ExecInt("dbo.DeptIsChildOfMpegNotOther_fn", CUtility.Quote(psChildDeptID));
-			loDAL.CloseConn();
+			try
+			{
+				lnResult = loDAL.ExecInt("dbo.DeptIsChildOfMpegNotOther_fn", CUtility.Quote(psChildDeptID));
+			}
+			finally
+			{
+				loDAL.CloseConn();
+			}
 			if (lnResult == 1)
 			{
 				return true;
@@ -684,8 +708,14 @@ namespace Org
 			CDAL loDAL= new CDAL(CUtility.GetAppSettings(msOrgDB));
 			loDAL.CmdType = CmdType.Function;
 
-			loResult = loDAL.ExecScalar("dbo.IsDeptCoEarlier_fn", CUtility.Quote(lsDeptID));
-			loDAL.CloseConn();
+			try
+			{
+				loResult = loDAL.ExecScalar("dbo.IsDeptCoEarlier_fn", CUtility.Quote(lsDeptID));
+			}
+			finally
+			{
+				loDAL.CloseConn();
+			}
 
 			if (Convert.IsDBNull(loResult))
 			{
@@ -716,8 +746,14 @@ namespace Org
 			CDAL loDAL= new CDAL(CUtility.GetAppSettings(msOrgDB));
 			loDAL.CmdType = CmdType.Function;
 
-			lsResult = loDAL.ExecString("dbo.GetDeptCoSupv_fn", CUtility.Quote(lsDeptID));
-			loDAL.CloseConn();
+			try
+			{
+				lsResult = loDAL.ExecString("dbo.GetDeptCoSupv_fn", CUtility.Quote(lsDeptID));
+			}
+			finally
+			{
+				loDAL.CloseConn();
+			}
 
 			return lsResult;
 		}
@@ -740,8 +776,14 @@ namespace Org
 
 			lsSql = "select deptid,supvid from bDeptCOSupv";
 			CDAL loDAL= new CDAL(CUtility.GetAppSettings(msOrgDB));
-			loTable = loDAL.GetDataTable(lsSql);
-			loDAL.CloseConn();
+			try
+			{
+				loTable = loDAL.GetDataTable(lsSql);
+			}
+			finally
+			{
+				loDAL.CloseConn();
+			}
 
 			//元本列表中先找排除母部門的
 			foreach(DataRow loDr in loTable.Rows)

@@ -26,10 +26,10 @@ namespace Org
 		{
 			for(int i = 0; i < objs.Count;i++)
 			{
-				CDeptCOSupv loObj = (CDeptCOSupv)objs.List[i];
+				CDeptCOSupv loObj = ((CDeptCOSupv)objs.List[i]).Copy();
 				loObj.AddedOrderNo = m_NextAddedOrderNo;
 				m_NextAddedOrderNo ++;
-				this.Add(loObj);
+				List.Add(loObj);
 			}
 		}
 
@@ -41,7 +41,7 @@ namespace Org
 				CDeptCOSupv loObj = arrObj[i];
 				loObj.AddedOrderNo = m_NextAddedOrderNo;
 				m_NextAddedOrderNo ++;
-				this.Add(loObj);
+				List.Add(loObj);
 			}
 		}
 		
@@ -82,7 +82,7 @@ namespace Org
 				CDeptCOSupv loObj = (CDeptCOSupv)objs.List[i];
 				loObj.AddedOrderNo = m_NextAddedOrderNo;
 				m_NextAddedOrderNo ++;
-				this.Add(loObj);
+				List.Add(loObj);
 			}
 		}
 		
@@ -94,7 +94,7 @@ namespace Org
 				CDeptCOSupv loObj = arrObj[i];
 				loObj.AddedOrderNo = m_NextAddedOrderNo;
 				m_NextAddedOrderNo ++;
-				this.Add(loObj);
+				List.Add(loObj);
 			}
 		}
 		

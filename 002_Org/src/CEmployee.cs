@@ -3,6 +3,7 @@ namespace Org {
     using System.Data;
     using SecWiboDal;
     using System.Data.SqlClient;
+    using System.Security.Cryptography;
 
     public class CEmployee {
         private int m_UserID;
@@ -219,10 +220,10 @@ namespace Org {
             get { return m_Absent; }
             set { m_Absent = value; }
         }
-        /// <summary>Get/Set</summary>
+        /// <summary>Get: the stored salted hash. Set: a plain password, kept as its salted hash.</summary>
         public string Password { 
             get { return m_Password; }
-            set { m_Password = value; }
+            set { m_Password = string.IsNullOrEmpty(value) ? value : HashPassword(value, RandomNumberGenerator.GetBytes(16)); }
         }
         /// <summary>Get/Set</summary>
         public string Note { 
@@ -306,12 +307,14 @@ namespace Org {
         }
 
         public CEmployee(string psKey) {
+            SetDefaultValue();
             Load(psKey);
         }
 
         /*Copy()*/
         public CEmployee Copy() {
             CEmployee a = new CEmployee();
+            a.UserID = m_UserID;
             a.EmployeeID = m_EmployeeID;
             a.DeptID = m_DeptID;
             a.CDeptName = m_CDeptName;
@@ -345,7 +348,7 @@ namespace Org {
             a.Mobile = m_Mobile;
             a.Fax = m_Fax;
             a.Absent = m_Absent;
-            a.Password = m_Password;
+            a.m_Password = m_Password;
             a.Note = m_Note;
             a.SiteID = m_SiteID;
             a.SiteName = m_SiteName;
@@ -1262,7 +1265,9 @@ namespace Org {
                 return false;
             }
             CEmployee oEmp = new CEmployee(strUserCode);
-            if (oEmp.Password == strPassword) {
+            int lnSalt = oEmp.Password.IndexOf(':');
+            if (lnSalt > 0 && CryptographicOperations.FixedTimeEquals(System.Text.Encoding.ASCII.GetBytes(oEmp.Password)
+                , System.Text.Encoding.ASCII.GetBytes(HashPassword(strPassword, Convert.FromBase64String(oEmp.Password.Substring(0, lnSalt)))))) {
                 return true;
             }
             else {
@@ -1434,7 +1439,10 @@ namespace Org {
             if (!Exists(psEmpID)) return "";
             CEmployee oEmp;
             oEmp = new CEmployee(psEmpID);
-            retStr = oEmp.CFirstName;
+            if (psLang.Length > 0 && psLang[0].ToLower() != "zh-tw")
+                retStr = oEmp.EFirstName + " " + oEmp.ELastName;
+            else
+                retStr = oEmp.CLastName + oEmp.CFirstName;
             return retStr;
         }
         /// <summary>
@@ -1689,6 +1697,13 @@ namespace Org {
 
 
 
+        }
+
+        /// <summary>The password's PBKDF2 (SHA-256) hash with that salt, as "salt:hash" in Base64.
+        /// </summary>
+        private static string HashPassword(string psPassword, byte[] pbSalt) {
+            byte[] lbHash = Rfc2898DeriveBytes.Pbkdf2(psPassword, pbSalt, 600000, HashAlgorithmName.SHA256, 32);
+            return Convert.ToBase64String(pbSalt) + ":" + Convert.ToBase64String(lbHash);
         }
 
         private static string EscapeSql(string psValue) {

@@ -515,10 +515,15 @@ namespace Org
             sSql = "select CName from orgchart_link.orgchart.dbo.bExpenseCode where expenseCode = '" + SqlEscape(psExpenseCodeID) + "'"; 
         }
        CDAL mdalCmd = new CDAL();
-       mdalCmd.CmdType = CmdType.Text;
-       strVAL = mdalCmd.ExecString(sSql);
-
-       mdalCmd.CloseConn();
+       try
+       {
+         mdalCmd.CmdType = CmdType.Text;
+         strVAL = mdalCmd.ExecString(sSql);
+       }
+       finally
+       {
+         mdalCmd.CloseConn();
+       }
        return strVAL;
    }
 		#endregion

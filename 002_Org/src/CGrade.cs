@@ -444,7 +444,8 @@ namespace Org
         try
         {          
             DAL.CmdType = WiboCmdType.TEXT;
-            DAL.ExecNonQuery("BGradeSelDel_sp", "'zh-tw'", "'DELETE'", CUtility.Quote(psKey), CUtility.Quote(psLUpBy));
+            psKey=CUtility.ToSQL(psKey,"STRING");
+            DAL.ExecNonQuery("BGradeSelDel_sp", "'zh-tw'", "'DELETE'", psKey, CUtility.Quote(psLUpBy));
         }
         catch (Exception ex)
         {

@@ -29,8 +29,8 @@ namespace Org.Example
 			loSupv.DepartmentSupervisors = new CDepartmentSupervisors();
 			loSupv.DepartmentSupervisors.Add(loLink);
 			loSupv.Save(null);
-			SaveEmployee("A001", "DIV1", "Chen", "chen@example.com");
-			SaveEmployee("A002", "SEC1", "Lin", "lin@example.com");
+			SaveEmployee("A001", "DIV1", "Wei", "Chen", "chen@example.com");
+			SaveEmployee("A002", "SEC1", "Mei", "Lin", "lin@example.com");
 
 			string lsDeptID = CEmployee.GetDeptID("A002");
 			Console.WriteLine("Employee:            A002 " + CEmployee.GetEmployeeName("A002"));
@@ -59,12 +59,13 @@ namespace Org.Example
 			loDept.Save(null);
 		}
 
-		private static void SaveEmployee(string psEmpID, string psDeptID, string psName, string psEMail)
+		private static void SaveEmployee(string psEmpID, string psDeptID, string psFirstName, string psLastName, string psEMail)
 		{
 			CEmployee loEmp = new CEmployee();
 			loEmp.EmployeeID = psEmpID;
 			loEmp.DeptID = psDeptID;
-			loEmp.CFirstName = psName;
+			loEmp.EFirstName = psFirstName;
+			loEmp.ELastName = psLastName;
 			loEmp.EMail = psEMail;
 			loEmp.Status = true;
 			loEmp.Save(null);

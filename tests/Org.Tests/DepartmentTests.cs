@@ -127,6 +127,11 @@ namespace Org.Tests
 			loLoaded.Load(lnID);
 			Assert.Equal(6, loLoaded.SupvPostTitleCode);
 
+			CDepartmentSupervisors loLinks = new CDepartmentSupervisors();
+			loLinks.AddRange(new[] { loLoaded, new CDepartmentSupervisor() });
+			Assert.Same(loLoaded, loLinks.FindByOrder(1));
+			Assert.Equal(3, loLinks.NextAddedOrder);
+
 			CDepartmentSupervisor.Delete("tester", lnID);
 			Assert.False(CDepartmentSupervisor.Exists("S9301"));
 			Exception loEx = Assert.Throws<Exception>(() => CDepartmentSupervisor.Delete("tester", 0));
@@ -158,6 +163,12 @@ namespace Org.Tests
 			Assert.Contains(CDeptCOSupv.LoadAll().Cast<CDeptCOSupv>(), o => o.DeptID == "D9403");
 			Assert.Contains(CDeptCOSupv.LoadPage(1, 1000).Cast<CDeptCOSupv>(), o => o.DeptID == "D9403");
 			Assert.Single(CDeptCOSupv.LoadBySql("select * from BDeptCOSupv where DeptID = 'D9402'"));
+			CDeptCOSupvs loList = new CDeptCOSupvs();
+			loList.Add(loLoaded);
+			loList.Add(new CDeptCOSupv("D9402"));
+			CDeptCOSupvs loCopy = new CDeptCOSupvs(loList);
+			Assert.Same(loList[1], loList.FindByOrder(2));
+			Assert.Equal(3, loCopy.NextAddedOrder);
 
 			loLoaded.IsDeleted = true;
 			loLoaded.Save(null);

@@ -23,6 +23,10 @@ namespace Org.Tests
 			Assert.True(loByUserID.Load(CEmployee.GetUserID("E901")));
 			Assert.Equal("E901", loByUserID.EmployeeID);
 			Assert.Equal(-1, CEmployee.GetUserID("NOBODY"));
+			CEmployee loNew = new CEmployee("E903");
+			loNew.EmployeeID = "E903";
+			loNew.Save(null);
+			Assert.True(CEmployee.Exists("E903"));
 			loLoaded.EMail = "wang@example.com";
 			loLoaded.Save(null);
 			Assert.Equal("wang@example.com", new CEmployee("E901").EMail);
@@ -37,6 +41,7 @@ namespace Org.Tests
 
 			loLoaded.Delete("tester");
 			CEmployee.Delete("tester", "E902");
+			CEmployee.Delete("tester", "E903");
 			Assert.False(CEmployee.Exists("E901"));
 			Assert.False(CEmployee.Exists("E902"));
 		}
@@ -75,6 +80,11 @@ namespace Org.Tests
 			Assert.True(CEmployee.CheckLogin("E921", "s3cret"));
 			Assert.False(CEmployee.CheckLogin("E921", "wrong"));
 			Assert.False(CEmployee.CheckLogin("E921", ""));
+			//The password is kept as a salted hash, and an edit keeps it.
+			CEmployee loEmp = new CEmployee("E921");
+			Assert.DoesNotContain("s3cret", loEmp.Password);
+			loEmp.Save(null);
+			Assert.True(CEmployee.CheckLogin("E921", "s3cret"));
 			Assert.True(CEmployee.CheckUserExist("E921"));
 			Assert.False(CEmployee.CheckUserExist("NOBODY"));
 		}

@@ -71,7 +71,9 @@ namespace Org.Tests
 		public void DepartmentLookUps()
 		{
 			Assert.Equal("H3部", CDepartment.GetDeptName("H3"));
-			Assert.Equal("H3 Dept", CDepartment.GetDeptNameString("H3"));
+			//Each call gives its connection back: more calls than the server takes connections.
+			for (int i = 0; i < 120; i++)
+				Assert.Equal("H3 Dept", CDepartment.GetDeptNameString("H3"));
 			Assert.Equal("Division", CDepartment.GetLevelCode(2));
 			Assert.Equal("DEPT", CDepartment.HasDeptEmp("H2"));
 			Assert.Equal("EMP", CDepartment.HasDeptEmp("H3"));
@@ -89,7 +91,7 @@ namespace Org.Tests
 			Assert.Equal("H2,H3", CDepartment.GetSelfAllChildDeptID("H2"));
 			Assert.Equal("H1,H2,H3", CDepartment.GetAllParentDept("H3"));
 			Assert.Equal("H1,H2,H3", CDepartment.GetAllParentDeptCode("H3"));
-			Assert.Equal("H1,H2,H3", CDepartment.GetselfAllChildDept("H3"));
+			Assert.Equal("H1,H2,H4,H3", CDepartment.GetselfAllChildDept("H1"));
 		}
 
 		[Fact]
@@ -150,7 +152,7 @@ namespace Org.Tests
 		[Fact]
 		public void EmployeeLookUps()
 		{
-			Assert.Equal("EH3", CEmployee.GetEmployeeName("EH3"));
+			Assert.Equal("Ming Wang", CEmployee.GetEmployeeName("EH3"));
 			Assert.Equal("", CEmployee.GetEmployeeName("NOBODY", "en-us"));
 			Assert.Equal("王EH3 Ming Wang", CEmployee.GetEmployeeNameCE("EH3"));
 			Assert.Equal("EH3@example.com", CEmployee.GetEmployeeEmail("EH3"));
