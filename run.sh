@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts PostgreSQL 15 (standing in for SQL Server) on loopback, (re)creates the database orgchart with
-# schema dbo first on its search path, loads 002_Org/sql, points the setting FIHORGDB at it and runs the
+# schema dbo first on its search path, loads Org/sql, points the setting FIHORGDB at it and runs the
 # command given, by default the tests. Works as root on a clean machine and when run again.
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -18,7 +18,7 @@ psql_admin -c "do \$\$ begin if not exists (select from pg_roles where rolname =
 	create role orgchart login password 'orgchart'; end if; end \$\$"
 psql_admin -c "create database orgchart owner orgchart"
 psql_admin -c "alter database orgchart set search_path = dbo, public"
-PGPASSWORD=orgchart psql -X -q -v ON_ERROR_STOP=1 -h localhost -U orgchart -d orgchart -f 002_Org/sql/orgchart.sql
+PGPASSWORD=orgchart psql -X -q -v ON_ERROR_STOP=1 -h localhost -U orgchart -d orgchart -f Org/sql/orgchart.sql
 
 export FIHORGDB="Host=localhost;Port=5432;Database=orgchart;Username=orgchart;Password=orgchart"
 if [ $# -eq 0 ]; then
