@@ -79,7 +79,7 @@ namespace Org
 			try
 			{
 				dal = new CDAL();
-				dal.CmdType = CmdType.StoreProcedure;
+				dal.CmdType = CmdType.StoredProcedure;
 				brtn = (bool)dal.ExecBoolean( "DepartmentSupervisorSelDel_sp", "'zh-tw'", "'EXISTS'", CUtility.ToSQL( empNo, "STRING" ) );
 			}
 			catch( Exception ex )
@@ -103,7 +103,7 @@ namespace Org
 			try
 			{
 				dal = new CDAL();
-				dal.CmdType = CmdType.StoreProcedure;
+				dal.CmdType = CmdType.StoredProcedure;
 				dr = dal.ExecReader( "DepartmentSupervisorSelDel_sp", "'zh-tw'", "'ONE'", pnDepartmentSupervisorID  );
 
 				//get the first row
@@ -146,7 +146,7 @@ namespace Org
 			{
 				objs = new CDepartmentSupervisors();
 				dal = new CDAL();
-				dal.CmdType = CmdType.TextSql;
+				dal.CmdType = CmdType.Text;
 				dr = dal.ExecReader( psSql );
 
 				while ( dr.Read() )
@@ -217,12 +217,12 @@ namespace Org
 			{
 				if ( lsAction == "DELETE" )
 				{
-					dal.CmdType = CmdType.StoreProcedure;
+					dal.CmdType = CmdType.StoredProcedure;
 					dal.ExecNonQuery( "DepartmentSupervisorSelDel_sp", "'zh-tw'", "'DELETE'", m_DepartmentSupervisorID );
 				}
 				else
 				{
-					dal.CmdType = CmdType.StoreProcedure;
+					dal.CmdType = CmdType.StoredProcedure;
 					dal.ExecNonQuery( "DepartmentSupervisorNewEdt_sp", "'zh-tw'", lsAction, m_DepartmentSupervisorID, CUtility.ToSQL( m_DeptGUID, "STRING"), m_SupvID, m_SupvPostTitleCode, m_SupvPostTypeCode, m_AuthorizedRankID );
 				}
 				if ( poDAL == null )
@@ -250,7 +250,7 @@ namespace Org
 			try
 			{
 				dal = new CDAL();
-				dal.CmdType = CmdType.StoreProcedure;
+				dal.CmdType = CmdType.StoredProcedure;
 				dal.ExecNonQuery( "DepartmentSupervisorSelDel_sp", "'zh-tw'", "'DELETE'", pnDepartmentSupervisorID, CUtility.ToSQL( psLUpBy, "STRING" ) );
 			}
 			catch ( Exception ex )

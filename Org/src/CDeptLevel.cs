@@ -271,7 +271,7 @@ namespace Org{
 			{
 				pooObjs = new CDeptLevels();
 
-				loDAL.CmdType = SecWiboDal.CmdType.Sql;
+				loDAL.CmdType = SecWiboDal.CmdType.Text;
 				loDataReader = loDAL.ExecReader(psSql);
 						
 				while (loDataReader.Read())

@@ -373,7 +373,7 @@ namespace Org {
 
             try {
                 oDAL = new CDAL();
-                oDAL.CmdType = CmdType.StoreProc;
+                oDAL.CmdType = CmdType.StoredProcedure;
                 oRetCheck = oDAL.ExecScalar("BEmployeeSelDel_sp"
                     , "'zh-tw'"
                     , "'EXISTS'"
@@ -399,7 +399,7 @@ namespace Org {
 
             try {
                 oDAL = new CDAL();
-                oDAL.CmdType = CmdType.StoreProc;
+                oDAL.CmdType = CmdType.StoredProcedure;
                 oRetCheck = oDAL.ExecScalar("BEmployeeSelDel_sp"
                     , "'zh-tw'"
                     , "'EXISTS_FE'"
@@ -427,7 +427,7 @@ namespace Org {
 
             try {		// One database connecting if pDAL == null
                 // Connecting a [CDAL] class for accessing database.
-                pDAL.CmdType = CmdType.StoreProc;
+                pDAL.CmdType = CmdType.StoredProcedure;
                 loDataReader = pDAL.ExecReader("BEmployeeSelDel_sp"
                     , "'zh-tw'"
                     , "'ONE2'"
@@ -467,7 +467,7 @@ namespace Org {
 
             try {		// One database connecting if pDAL == null
                 // Connecting a [CDAL] class for accessing database.
-                pDAL.CmdType = CmdType.StoreProc;
+                pDAL.CmdType = CmdType.StoredProcedure;
                 loDataReader = pDAL.ExecReader("BEmployeeSelDel_sp"
                     , "'zh-tw'"
                     , "'ONE'"
@@ -507,7 +507,7 @@ namespace Org {
             try {		// One database connecting if pDAL == null
                 loArray = new CEmployees();
 
-                pDAL.CmdType = CmdType.StoreProc;
+                pDAL.CmdType = CmdType.StoredProcedure;
                 loDataReader = pDAL.ExecReader("BEmployeeSelDel_sp"
                                                 , "'zh-tw'"
                                                 , "'PAGE'"
@@ -546,7 +546,7 @@ namespace Org {
             try {		// One database connecting if pDAL == null
                 loArray = new CEmployees();
 
-                pDAL.CmdType = CmdType.StoreProc;
+                pDAL.CmdType = CmdType.StoredProcedure;
                 loDataReader = pDAL.ExecReader("BEmployeeSelDel_sp"
                                                 , "'zh-tw'"
                                                 , "'PAGE_FE'"
@@ -585,7 +585,7 @@ namespace Org {
             try {		// One database connecting if pDAL == null
                 loArray = new CEmployees();
 
-                pDAL.CmdType = CmdType.SqlString;
+                pDAL.CmdType = CmdType.Text;
                 loDataReader = pDAL.ExecReader(psSql);
 
                 while (loDataReader.Read()) {
@@ -620,7 +620,7 @@ namespace Org {
             try {		// One database connecting if pDAL == null
                 loArray = new CEmployees();
 
-                pDAL.CmdType = CmdType.StoreProc;
+                pDAL.CmdType = CmdType.StoredProcedure;
                 loDataReader = pDAL.ExecReader("BEmployeeSelDel_sp"
                                                 , "'zh-tw'"
                                                 , "'ALL'");
@@ -657,7 +657,7 @@ namespace Org {
             try {		// One database connecting if pDAL == null
                 loArray = new CEmployees();
 
-                pDAL.CmdType = CmdType.StoreProc;
+                pDAL.CmdType = CmdType.StoredProcedure;
                 loDataReader = pDAL.ExecReader("BEmployeeSelDel_sp"
                                                 , "'zh-tw'"
                                                 , "'ALL_FE'");
@@ -690,7 +690,7 @@ namespace Org {
 
             try {
                 oGetDAL = new CDAL();
-                oGetDAL.CmdType = CmdType.StoreProc;
+                oGetDAL.CmdType = CmdType.StoredProcedure;
                 ds = oGetDAL.GetDataSet("BEmployeeSelDel_sp"
                , "'zh-tw'"
                , "'GetRoleByEmployeeID'"
@@ -739,14 +739,14 @@ namespace Org {
             try {			// database connecting check loUseMySelf!
                 //For the store procedure parameter
                 if (lsLUpMethod == "DELETE") {
-                    loDAL.CmdType = CmdType.StoreProc;
+                    loDAL.CmdType = CmdType.StoredProcedure;
                     loDAL.ExecNonQuery("BEmployeeSelDel_sp"
                                      , "'zh-tw'"
                                      , "'DELETE'"
                                      , CUtility.Quote(m_EmployeeID));
                 }
                 else {
-                    loDAL.CmdType = CmdType.StoreProc;
+                    loDAL.CmdType = CmdType.StoredProcedure;
                     loDAL.ExecNonQuery("BEmployeeNewEdt_sp"
                                      , "'zh-tw'"
                                      , lsLUpMethod
@@ -816,7 +816,7 @@ namespace Org {
 
             try {			// database connecting check loUseMySelf!
                 //For the store procedure parameter
-                pDAL.CmdType = CmdType.StoreProc;
+                pDAL.CmdType = CmdType.StoredProcedure;
                 pDAL.ExecNonQuery("BEmployeeSelDel_sp"
                                 , "'zh-tw'"
                                 , "'DELETE'"
@@ -840,7 +840,7 @@ namespace Org {
 
             try {			// database connecting check loUseMySelf!
                 //For the store procedure parameter
-                pDAL.CmdType = CmdType.StoreProc;
+                pDAL.CmdType = CmdType.StoredProcedure;
                 pDAL.ExecNonQuery("BEmployeeSelDel_sp"
                                 , "'zh-tw'"
                                 , "'DEL'"
@@ -881,7 +881,7 @@ namespace Org {
 
             try {			// database connecting check loUseMySelf!
                 //For the store procedure parameter
-                pDAL.CmdType = CmdType.StoreProc;
+                pDAL.CmdType = CmdType.StoredProcedure;
                 pDAL.ExecNonQuery("BEmployeeSelDel_sp"
                                 , "'zh-tw'"
                                 , "'DELETE'"
@@ -907,7 +907,7 @@ namespace Org {
             int intRet = 0;
             try {
                 oIntDAL = new CDAL();
-                oIntDAL.CmdType = CmdType.SqlString;
+                oIntDAL.CmdType = CmdType.Text;
                 strSQL = "select b.LevelNo from bemployee as a left join BPosition as b on a.PositionID=b.PositionID where a.Email='" + EscapeSql(strEmail) + "'";
                 intRet = oIntDAL.ExecInt(strSQL);
                 oIntDAL.CloseConn();
@@ -1027,7 +1027,7 @@ namespace Org {
             try {
                 CDAL loDAL = new CDAL();
                 lsCmd = "select levelid from NewEmployee_vw where employeeid='" + EscapeSql(psEmpID) + "'";
-                loDAL.CmdType = CmdType.SqlString;
+                loDAL.CmdType = CmdType.Text;
                 CheckExist = loDAL.ExecScalar(lsCmd);
                 loDAL.CloseConn();
                 if (CheckExist != null) {
@@ -1053,7 +1053,7 @@ namespace Org {
             string gradeID = "";
             string strLevelNO = "";
             CDAL loDAL = new CDAL();
-            loDAL.CmdType = CmdType.SqlString;
+            loDAL.CmdType = CmdType.Text;
             try {
                 gradeID = loDAL.ExecString(lsCmd);
                 if (gradeID == "") {
@@ -1093,7 +1093,7 @@ namespace Org {
 
             CDAL loDAL = new CDAL();
             try {
-                loDAL.CmdType = CmdType.FnTable;
+                loDAL.CmdType = CmdType.Function;
                 deptID = loDAL.ExecString("dbo.GetDeptID_fn"
                                         , CUtility.Quote(psEmpID)
                                         , pnLevelNo);
@@ -1120,7 +1120,7 @@ namespace Org {
             string strRetVal = "";
             string strSQL = "select DeptName from BEmployee_vw where Empno = '" + EscapeSql(strEmpID) + "'";
             CDAL oDAL = new CDAL();
-            oDAL.CmdType = CmdType.SqlString;
+            oDAL.CmdType = CmdType.Text;
             strRetVal = oDAL.ExecString(strSQL);
             oDAL.CloseConn();
             return strRetVal;
@@ -1158,7 +1158,7 @@ namespace Org {
 
             CDAL loDAL = new CDAL();
             try {
-                loDAL.CmdType = CmdType.StoreProc;
+                loDAL.CmdType = CmdType.StoredProcedure;
                 lsSupvID = loDAL.ExecString("GetSupvID_sp"
                                                             , "'zh-tw'"
                                                             , CUtility.Quote(psEmpID)
@@ -1189,7 +1189,7 @@ namespace Org {
 
             CDAL pDAL = new CDAL();
             try {
-                pDAL.CmdType = CmdType.StoreProc;
+                pDAL.CmdType = CmdType.StoredProcedure;
                 strU = pDAL.ExecString("GetSupvIDString_sp"
                                     , "'zh-tw'"
                                     , CUtility.Quote(psEmpID));
@@ -1236,7 +1236,7 @@ namespace Org {
 
             CDAL loDAL = new CDAL();
             try {
-                loDAL.CmdType = CmdType.StoreProc;
+                loDAL.CmdType = CmdType.StoredProcedure;
                 lsSupvID = loDAL.ExecString("GetSupvIDs_sp"
                     , "'zh-tw'"
                     , CUtility.Quote(psEmpID)
@@ -1301,7 +1301,7 @@ namespace Org {
 
             CDAL loDAL = new CDAL();
             try {
-                loDAL.CmdType = CmdType.FnTable;
+                loDAL.CmdType = CmdType.Function;
                 lsSupvID = loDAL.ExecBoolean("IsDeptSupervisor_fn"
                     , CUtility.Quote(psEmpID)
                     , pnLevelNo);
@@ -1480,7 +1480,7 @@ namespace Org {
             CDAL oDAL = new CDAL();
             string strRetVal = "";
             string strSQL = "select empName from NewEmployee_vw where EmployeeID = '" + EscapeSql(psEmpID) + "'";
-            oDAL.CmdType = CmdType.SqlString;
+            oDAL.CmdType = CmdType.Text;
             strRetVal = oDAL.ExecString(strSQL);
             oDAL.CloseConn();
             return strRetVal;
@@ -1517,7 +1517,7 @@ namespace Org {
             string strSQL = "select Email from NewEmployee_vw where EmployeeID = '" + EscapeSql(psEmpID) + "'";
 
             CDAL oDAL = new CDAL();
-            oDAL.CmdType = CmdType.SqlString;
+            oDAL.CmdType = CmdType.Text;
             retStr = oDAL.ExecString(strSQL);
             oDAL.CloseConn();
             return retStr;
@@ -1527,7 +1527,7 @@ namespace Org {
             CDAL oDAL = new CDAL();
             string strRetVal = "";
             string strSQL = "select PositionName from BEmployee_vw where Empno = '" + EscapeSql(psEmpID) + "'";
-            oDAL.CmdType = CmdType.SqlString;
+            oDAL.CmdType = CmdType.Text;
             strRetVal = oDAL.ExecString(strSQL);
             oDAL.CloseConn();
             return strRetVal;
@@ -1537,7 +1537,7 @@ namespace Org {
             CDAL oDAL = new CDAL();
             string strRetVal = "";
             string strSQL = "select PositionID from BEmployee_vw where Empno = '" + EscapeSql(psEmpID) + "'";
-            oDAL.CmdType = CmdType.SqlString;
+            oDAL.CmdType = CmdType.Text;
             strRetVal = oDAL.ExecString(strSQL);
             oDAL.CloseConn();
             return strRetVal;
@@ -1625,7 +1625,7 @@ namespace Org {
 
             try {
                 oGetDAL = new CDAL();
-                oGetDAL.CmdType = CmdType.StoreProc;
+                oGetDAL.CmdType = CmdType.StoredProcedure;
                 ds = oGetDAL.GetDataSet("BEmployeeSelDel_sp"
                , "'zh-tw'"
                , "'EMP_IN_DEPT'"
@@ -1651,7 +1651,7 @@ namespace Org {
             try {
 
                 oDAL = new CDAL();
-                oDAL.CmdType = CmdType.SqlString;
+                oDAL.CmdType = CmdType.Text;
                 if (psLanguage == "zh-tw")
                     strSQL = "select CName from bEmployee a inner join bPosition b on a.PositionID=b.PositionID where a.EmployeeID=" + CUtility.Quote(psEmpNO);
                 else
@@ -1680,7 +1680,7 @@ namespace Org {
             try {
 
                 oDAL = new CDAL();
-                oDAL.CmdType = CmdType.SqlString;
+                oDAL.CmdType = CmdType.Text;
 
                 strSQL = "select a.PositionID from bEmployee a inner join bPosition b on a.PositionID=b.PositionID where a.EmployeeID=" + CUtility.Quote(psEmpNO);
 

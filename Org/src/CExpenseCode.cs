@@ -155,7 +155,7 @@ namespace Org
 			CDAL objDAL = new CDAL();
       try
       {
-        objDAL.CmdType = CmdType.StoreProcedure;
+        objDAL.CmdType = CmdType.StoredProcedure;
         objIDR = objDAL.ExecReader("BExpenseCodeSelDel_sp", "'zh-tw'", "'ONE'", "'" + SqlEscape(pKey) + "'");
         if (objIDR.Read())
         {
@@ -215,7 +215,7 @@ namespace Org
 			CDAL objDAL = new CDAL();
 			try
 			{
-        objDAL.CmdType = CmdType.StoreProcedure;
+        objDAL.CmdType = CmdType.StoredProcedure;
         objIDR = objDAL.ExecReader("BExpenseCodeSelDel_sp", "'zh-tw'", "'ONE'", "'" + SqlEscape(pKey) + "'");
         if (objIDR.Read())
 				{
@@ -252,7 +252,7 @@ namespace Org
       try
       {
         objVals = new CExpenseCodes();
-        objDAL.CmdType = CmdType.StoreProcedure;
+        objDAL.CmdType = CmdType.StoredProcedure;
         objIDR = objDAL.ExecReader("BExpenseCodeSelDel_sp", "'zh-tw'", "'PAGE'", pnPageIndex,pnPageSize);
         while (objIDR.Read())
         {
@@ -321,7 +321,7 @@ namespace Org
       try
       {
         objVals = new CExpenseCodes();
-				objDAL.CmdType = CmdType.StoreProcedure;
+				objDAL.CmdType = CmdType.StoredProcedure;
         objIDR = objDAL.ExecReader("BExpenseCodeSelDel_sp", "'zh-tw'", "'ALL'");
         while (objIDR.Read())
         {
@@ -378,12 +378,12 @@ namespace Org
 			{
         if (lsAction == "DELETE")
         {
-          objDAL.CmdType = CmdType.StoreProcedure;
+          objDAL.CmdType = CmdType.StoredProcedure;
           objDAL.ExecNonQuery("BExpenseCodeSelDel_sp", "'zh-tw'", "'DELETE'", "'" + SqlEscape(m_ExpenseCode) + "'");
         }
         else
         {
-          objDAL.CmdType = CmdType.StoreProcedure;
+          objDAL.CmdType = CmdType.StoredProcedure;
           objDAL.ExecNonQuery("BExpenseCodeNewEdt_sp"
           , "'zh-tw'", lsAction
 					, CUtility.ToSQL(m_ExpenseCode, "STRING")
@@ -423,7 +423,7 @@ namespace Org
       CDAL objDAL = new CDAL();
       try
       {
-        objDAL.CmdType = CmdType.StoreProcedure;
+        objDAL.CmdType = CmdType.StoredProcedure;
         objDAL.ExecNonQuery("BExpenseCodeSelDel_sp", "'zh-tw'", "'DELETE'", "'" + SqlEscape(m_ExpenseCode) + "'", "'" + SqlEscape(psLUpBy) + "'");
       }
       catch (Exception ex)
@@ -442,7 +442,7 @@ namespace Org
       CDAL objDAL = new CDAL();
       try
       {
-        objDAL.CmdType = CmdType.StoreProcedure;
+        objDAL.CmdType = CmdType.StoredProcedure;
         objDAL.ExecNonQuery("BExpenseCodeSelDel_sp", "'zh-tw'", "'DELETE'", CUtility.Quote(psKey), CUtility.Quote(psLUpBy));
       }
       catch (Exception ex)

@@ -135,7 +135,7 @@ namespace Org
             pKey = CUtility.ToSQL(pKey, "STRING");
             try
             {
-                loDAL.CmdType = CmdType.StoreProcedure;
+                loDAL.CmdType = CmdType.StoredProcedure;
                 dr = loDAL.ExecReader("BFactoryAreaSelDel_sp",
 						"'zh-tw'", "'ONE'", pKey);
                 if (dr.Read())
@@ -168,7 +168,7 @@ namespace Org
             pKey = CUtility.ToSQL(pKey, "STRING");
             try
             {
-                loDAL.CmdType = CmdType.StoreProcedure;
+                loDAL.CmdType = CmdType.StoredProcedure;
                 dr = loDAL.ExecReader("BFactoryAreaSelDel_sp",
 						"'zh-tw'", "'ONE'", pKey);
                 if (dr.Read())
@@ -206,7 +206,7 @@ namespace Org
             try
             {
                 loObjs = new CFactoryAreas();
-                loDAL.CmdType = CmdType.StoreProcedure;
+                loDAL.CmdType = CmdType.StoredProcedure;
                 dr = loDAL.ExecReader("BFactoryAreaSelDel_sp",
                     "'zh-tw'", "'PAGE'", pnPageIndex, pnPageSize);
 
@@ -243,7 +243,7 @@ namespace Org
             try
             {
                 loObjs = new CFactoryAreas();
-                loDAL.CmdType = CmdType.SQLString;
+                loDAL.CmdType = CmdType.Text;
                 dr = loDAL.ExecReader(psSql);
 
                 while (dr.Read())
@@ -279,7 +279,7 @@ namespace Org
             try
             {
                 loObjs = new CFactoryAreas();
-                loDAL.CmdType = CmdType.StoreProcedure;
+                loDAL.CmdType = CmdType.StoredProcedure;
                 dr = loDAL.ExecReader("BFactoryAreaSelDel_sp",
                     "'zh-tw'", "'ALL'");
 
@@ -339,13 +339,13 @@ namespace Org
             {
                 if (ls_Op == "DELETE")
                 {
-                    loDAL.CmdType = CmdType.StoreProcedure;
+                    loDAL.CmdType = CmdType.StoredProcedure;
                     loDAL.ExecNonQuery("BFactoryAreaSelDel_sp",
 						"'zh-tw'", "'DELETE'", CUtility.ToSQL(m_AreaID, "STRING"));
                 }
                 else
                 {
-                    loDAL.CmdType = CmdType.StoreProcedure;
+                    loDAL.CmdType = CmdType.StoredProcedure;
                     loDAL.ExecNonQuery("BFactoryAreaNewEdt_sp",
 						"'zh-tw'", ls_Op, CUtility.ToSQL(m_AreaID, "STRING"), "N"+CUtility.ToSQL(m_CName, "STRING"), CUtility.ToSQL(m_EName, "STRING"),
 						CUtility.ToSQL(m_CountryCode, "STRING"), "N"+CUtility.ToSQL(m_State, "STRING"), "N"+CUtility.ToSQL(m_Address, "STRING"), "N"+CUtility.ToSQL(m_Note, "STRING"),
@@ -375,7 +375,7 @@ namespace Org
 
             try
             {
-                loDAL.CmdType = CmdType.StoreProcedure;
+                loDAL.CmdType = CmdType.StoredProcedure;
                 loDAL.ExecNonQuery("BFactoryAreaSelDel_sp",
 						"'zh-tw'", "'DELETE'", CUtility.ToSQL(m_AreaID, "STRING"), CUtility.ToSQL(psLUpBy, "STRING"));
 
@@ -399,7 +399,7 @@ namespace Org
             try
             {
                 psKey = CUtility.ToSQL(psKey, "STRING");
-                loDAL.CmdType = CmdType.StoreProcedure;
+                loDAL.CmdType = CmdType.StoredProcedure;
                 loDAL.ExecNonQuery("BFactoryAreaSelDel_sp",
 						"'zh-tw'", "'DELETE'", psKey, CUtility.ToSQL(psLUpBy, "STRING"));
 

@@ -160,7 +160,7 @@ namespace Org
 
         try
         {
-            DAL.CmdType = WiboCmdType.TEXT;
+            DAL.CmdType = WiboCmdType.Text;
             dr = DAL.ExecReader("BGradeSelDel_sp", "'zh-tw'", "'ONE'", pKey);
             if (dr.Read())
             {               
@@ -196,7 +196,7 @@ namespace Org
         pKey = CUtility.ToSQL(pKey, "STRING");
         try
         {          
-            DAL.CmdType = WiboCmdType.TEXT;
+            DAL.CmdType = WiboCmdType.Text;
             dr = DAL.ExecReader("BGradeSelDel_sp", "'zh-tw'", "'ONE'", pKey);
             if (dr.Read())
             {
@@ -235,7 +235,7 @@ namespace Org
         try
         {
             dcmData = new CGrades();
-            DAL.CmdType = WiboCmdType.TEXT;
+            DAL.CmdType = WiboCmdType.Text;
             dr = DAL.ExecReader("BGradeSelDel_sp", "'zh-tw'", "'PAGE'", pnPageIndex, pnPageSize);
             while (dr.Read())
             {
@@ -272,7 +272,7 @@ namespace Org
         try
         {
             dcmData = new CGrades();
-            DAL.CmdType = WiboCmdType.SQLString;
+            DAL.CmdType = WiboCmdType.Text;
             dr = DAL.ExecReader(psSql);
             while (dr.Read())
             {
@@ -309,7 +309,7 @@ namespace Org
         try
         {
             dcmData = new CGrades();
-            DAL.CmdType = WiboCmdType.TEXT;
+            DAL.CmdType = WiboCmdType.Text;
             dr = DAL.ExecReader("BGradeSelDel_sp", "'zh-tw'", "'ALL'");
             while (dr.Read())
             {
@@ -374,12 +374,12 @@ namespace Org
       {
         if (sTransType == "DELETE")
         {
-            DAL.CmdType = WiboCmdType.TEXT;
+            DAL.CmdType = WiboCmdType.Text;
             DAL.ExecNonQuery("BGradeSelDel_sp", "'zh-tw'", "'DELETE'", CUtility.ToSQL(m_GradeID, "STRING"));
         }
         else
         {
-            DAL.CmdType = WiboCmdType.TEXT;
+            DAL.CmdType = WiboCmdType.Text;
             DAL.ExecNonQuery("BGradeNewEdt_sp", "'zh-tw'"
                 , sTransType
                 , CUtility.ToSQL(m_GradeID, "STRING")
@@ -420,7 +420,7 @@ namespace Org
         CDataDal DAL = new CDataDal();      
         try
         {
-            DAL.CmdType = WiboCmdType.TEXT;
+            DAL.CmdType = WiboCmdType.Text;
             DAL.ExecNonQuery("BGradeSelDel_sp", "'zh-tw'", "'DELETE'", CUtility.Quote(m_GradeID), CUtility.Quote(psLUpBy));
         }
         catch (Exception ex)
@@ -443,7 +443,7 @@ namespace Org
        CDataDal DAL = new CDataDal();      
         try
         {          
-            DAL.CmdType = WiboCmdType.TEXT;
+            DAL.CmdType = WiboCmdType.Text;
             psKey=CUtility.ToSQL(psKey,"STRING");
             DAL.ExecNonQuery("BGradeSelDel_sp", "'zh-tw'", "'DELETE'", psKey, CUtility.Quote(psLUpBy));
         }

@@ -225,7 +225,7 @@ namespace Org
 			
 			try
 			{
-				loDAL.CmdType = CmdType.SP;
+				loDAL.CmdType = CmdType.StoredProcedure;
 				ldr = loDAL.ExecReader("BPositionSelDel_sp","'zh-tw'","'ONE'",pKey);
 
 				if (ldr.Read())
@@ -262,7 +262,7 @@ namespace Org
 
 			try
 			{
-				loDAL.CmdType = CmdType.SP;
+				loDAL.CmdType = CmdType.StoredProcedure;
 				ldr = loDAL.ExecReader("BPositionSelDel_sp","'zh-tw'","'ONE'",pKey);
 
 				if (ldr.Read())
@@ -301,7 +301,7 @@ namespace Org
 			{	
 				loPositions = new CPositions();
 
-				loDAL.CmdType = CmdType.SP;
+				loDAL.CmdType = CmdType.StoredProcedure;
 				ldr = loDAL.ExecReader("BPositionSelDel_sp","'zh-tw'","'PAGE'",pnPageIndex,pnPageSize);
 
 				while (ldr.Read())
@@ -341,7 +341,7 @@ namespace Org
 			{	
 				loPositions = new CPositions();
 
-				loDAL.CmdType = CmdType.SQL;
+				loDAL.CmdType = CmdType.Text;
 				ldr = loDAL.ExecReader(psSql);
 
 				while (ldr.Read())
@@ -383,7 +383,7 @@ namespace Org
 			{	
 				loPositions = new CPositions();
 
-				loDAL.CmdType = CmdType.SP;
+				loDAL.CmdType = CmdType.StoredProcedure;
 				ldr = loDAL.ExecReader("BPositionSelDel_sp","'zh-tw'","'ALL'");
 
 				while (ldr.Read())
@@ -449,12 +449,12 @@ namespace Org
 				#region Save to Database
 				if (sCommand == "DELETE")
 				{
-					LocalDAL.CmdType = CmdType.SP;
+					LocalDAL.CmdType = CmdType.StoredProcedure;
 					LocalDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",CUtility.ToSQL((Object)this.PositionID,"STRING"));
 				}
 				else
 				{
-					LocalDAL.CmdType = CmdType.SP;
+					LocalDAL.CmdType = CmdType.StoredProcedure;
 					LocalDAL.ExecNonQuery("BPositionNewEdt_sp","'zh-tw'",sCommand,CUtility.ToSQL((Object)m_PositionID,"STRING"),
 						"N" + CUtility.ToSQL((Object)m_CName,"STRING") ,
 						CUtility.ToSQL((Object)m_EName,"STRING"),
@@ -497,7 +497,7 @@ namespace Org
 			try
 			{	
 				#region Delete From Database
-				LocalDAL.CmdType = CmdType.SP;
+				LocalDAL.CmdType = CmdType.StoredProcedure;
 				LocalDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",CUtility.ToSQL((Object)this.PositionID,"STRING"),CUtility.ToSQL((Object)psLUpBy,"STRING"));
 				#endregion
 			}
@@ -529,7 +529,7 @@ namespace Org
 				#region Delete From Database
 				psKey = CUtility.ToSQL((Object)psKey,"STRING");
 				
-				LocalDAL.CmdType = CmdType.SP;
+				LocalDAL.CmdType = CmdType.StoredProcedure;
 				LocalDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",psKey,CUtility.ToSQL((Object)psLUpBy,"STRING"));
 				#endregion
 			}

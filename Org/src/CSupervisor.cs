@@ -259,7 +259,7 @@ namespace Org
                 loObjs = new CSupervisors();
                 
 				loDALLocal = new CDAL();
-				loDALLocal.CmdType = CmdType.SQLString;
+				loDALLocal.CmdType = CmdType.Text;
 				loIDR = loDALLocal.ExecReader(psSql, new object[]{});     
                 
 				while(loIDR.Read())

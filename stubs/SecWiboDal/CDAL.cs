@@ -1,6 +1,6 @@
 // Stand-in for the maker's data-access library SecWiboDal, which can't be had here.
 // CDAL runs the Org classes' calls on PostgreSQL (standing in for SQL Server) through Npgsql:
-// - a text command type with no arguments: the string is SQL and runs as given, a linked server's
+// - the Text command type with no arguments: the string is SQL and runs as given, a linked server's
 //   four-part name (server.database.schema.object) read as this same server's database.schema.object;
 // - otherwise the string names a routine, called as "select * from name($1, ...)". Each argument, given as
 //   SQL Server literal text ('a''b', N'x', NULL, a number, a bare word), is turned back into its value and
@@ -166,7 +166,7 @@ namespace SecWiboDal
 		{
 			NpgsqlCommand loCmd = new NpgsqlCommand();
 			loCmd.Connection = m_Conn;
-			if (m_CmdType <= CmdType.TextSql && poArgs.Length == 0)
+			if (m_CmdType == CmdType.Text && poArgs.Length == 0)
 			{
 				loCmd.CommandText = moLinkedName.Replace(psCmd, "$1");
 				return loCmd;
