@@ -1,9 +1,6 @@
 using System;
 using System.Data;
-using CDataDal = SecWiboDal.CDAL;
-using WiboCDAL = SecWiboDal.CDAL;
-using WiboCmdType = SecWiboDal.CmdType;
-using CUtility = SecWiboDal.CUtility;
+using SecWiboDal;
 namespace Org
 {
 /// <summary>
@@ -155,12 +152,12 @@ namespace Org
     {
         IDataReader dr = null;
         bool bExists = false;
-        CDataDal DAL = new CDataDal();
+        CDAL DAL = new CDAL();
         pKey = CUtility.ToSQL(pKey, "STRING");
 
         try
         {
-            DAL.CmdType = WiboCmdType.Text;
+            DAL.CmdType = CmdType.Text;
             dr = DAL.ExecReader("BGradeSelDel_sp", "'zh-tw'", "'ONE'", pKey);
             if (dr.Read())
             {               
@@ -192,11 +189,11 @@ namespace Org
     {
         IDataReader dr = null;
         bool bLoaded = false;
-        CDataDal DAL = new CDataDal();
+        CDAL DAL = new CDAL();
         pKey = CUtility.ToSQL(pKey, "STRING");
         try
         {          
-            DAL.CmdType = WiboCmdType.Text;
+            DAL.CmdType = CmdType.Text;
             dr = DAL.ExecReader("BGradeSelDel_sp", "'zh-tw'", "'ONE'", pKey);
             if (dr.Read())
             {
@@ -230,12 +227,12 @@ namespace Org
         CGrade doData;
         CGrades dcmData = null;
         IDataReader dr = null;
-        CDataDal DAL = new CDataDal();        
+        CDAL DAL = new CDAL();        
 
         try
         {
             dcmData = new CGrades();
-            DAL.CmdType = WiboCmdType.Text;
+            DAL.CmdType = CmdType.Text;
             dr = DAL.ExecReader("BGradeSelDel_sp", "'zh-tw'", "'PAGE'", pnPageIndex, pnPageSize);
             while (dr.Read())
             {
@@ -267,12 +264,12 @@ namespace Org
         CGrade doData;
         CGrades dcmData = null;
         IDataReader dr = null;
-        CDataDal DAL = new CDataDal();        
+        CDAL DAL = new CDAL();        
 
         try
         {
             dcmData = new CGrades();
-            DAL.CmdType = WiboCmdType.Text;
+            DAL.CmdType = CmdType.Text;
             dr = DAL.ExecReader(psSql);
             while (dr.Read())
             {
@@ -304,12 +301,12 @@ namespace Org
         CGrade doData;
         CGrades dcmData = null;
         IDataReader dr = null;
-        CDataDal DAL = new CDataDal();        
+        CDAL DAL = new CDAL();        
 
         try
         {
             dcmData = new CGrades();
-            DAL.CmdType = WiboCmdType.Text;
+            DAL.CmdType = CmdType.Text;
             dr = DAL.ExecReader("BGradeSelDel_sp", "'zh-tw'", "'ALL'");
             while (dr.Read())
             {
@@ -342,7 +339,7 @@ namespace Org
     /// Save this object to database.
     /// </summary>
     /// <returns>true for success.</returns>
-    public bool Save(CDataDal poDAL)
+    public bool Save(CDAL poDAL)
     {
       string sTransType = "";
       if (m_GradeID.Length == 0)
@@ -360,10 +357,10 @@ namespace Org
       else
           sTransType = "EDIT";
       
-      CDataDal DAL;
+      CDAL DAL;
       if (poDAL == null)
       {
-          DAL = new CDataDal();
+          DAL = new CDAL();
       }
       else
       {
@@ -374,12 +371,12 @@ namespace Org
       {
         if (sTransType == "DELETE")
         {
-            DAL.CmdType = WiboCmdType.Text;
+            DAL.CmdType = CmdType.Text;
             DAL.ExecNonQuery("BGradeSelDel_sp", "'zh-tw'", "'DELETE'", CUtility.ToSQL(m_GradeID, "STRING"));
         }
         else
         {
-            DAL.CmdType = WiboCmdType.Text;
+            DAL.CmdType = CmdType.Text;
             DAL.ExecNonQuery("BGradeNewEdt_sp", "'zh-tw'"
                 , sTransType
                 , CUtility.ToSQL(m_GradeID, "STRING")
@@ -417,10 +414,10 @@ namespace Org
         if (m_GradeID.Length == 0)
             throw new Exception(ClassName + ".Delete:GradeID can not be empty.");
 
-        CDataDal DAL = new CDataDal();      
+        CDAL DAL = new CDAL();      
         try
         {
-            DAL.CmdType = WiboCmdType.Text;
+            DAL.CmdType = CmdType.Text;
             DAL.ExecNonQuery("BGradeSelDel_sp", "'zh-tw'", "'DELETE'", CUtility.Quote(m_GradeID), CUtility.Quote(psLUpBy));
         }
         catch (Exception ex)
@@ -440,10 +437,10 @@ namespace Org
         if (psKey.Length == 0)
             throw new Exception(ClassName + ".Delete:GradeID can not be empty.");
 
-       CDataDal DAL = new CDataDal();      
+       CDAL DAL = new CDAL();      
         try
         {          
-            DAL.CmdType = WiboCmdType.Text;
+            DAL.CmdType = CmdType.Text;
             psKey=CUtility.ToSQL(psKey,"STRING");
             DAL.ExecNonQuery("BGradeSelDel_sp", "'zh-tw'", "'DELETE'", psKey, CUtility.Quote(psLUpBy));
         }
