@@ -1,8 +1,6 @@
 using System;
 using SecWiboDal;
-using System.Data.SqlClient;
 using System.Data;
-using System.Data.OleDb;
 
 namespace Org
 {

@@ -2,7 +2,6 @@ namespace Org {
     using System;
     using System.Data;
     using SecWiboDal;
-    using System.Data.SqlClient;
     using System.Security.Cryptography;
 
     public class CEmployee {

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Transactions;
 using System.Collections;
 
 using SecWiboDal;
