@@ -80,7 +80,7 @@ namespace Org
 			{
 				dal = new CDAL();
 				dal.CmdType = CmdType.StoredProcedure;
-				brtn = (bool)dal.ExecBoolean( "DepartmentSupervisorSelDel_sp", "'zh-tw'", "'EXISTS'", CUtility.ToSQL( empNo, "STRING" ) );
+				brtn = dal.ExecBoolean( "DepartmentSupervisorSelDel_sp", "'zh-tw'", "'EXISTS'", CUtility.ToSQL( empNo, "STRING" ) );
 			}
 			catch( Exception ex )
 			{

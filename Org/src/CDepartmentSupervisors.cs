@@ -29,7 +29,7 @@ namespace Org
 		{
 			for ( int i = 0; i < arrObj.Length; i++ )
 			{
-				CDepartmentSupervisor obj = (CDepartmentSupervisor)arrObj[i];
+				CDepartmentSupervisor obj = arrObj[i];
 				obj.AddedOrderNo = m_NextAddedOrderNo;
 				m_NextAddedOrderNo++;
 				List.Add( obj );
@@ -72,7 +72,7 @@ namespace Org
 		{
 			for ( int i = 0; i < arrObj.Length; i++ )
 			{
-				CDepartmentSupervisor obj = (CDepartmentSupervisor)arrObj[i];
+				CDepartmentSupervisor obj = arrObj[i];
 				obj.AddedOrderNo = m_NextAddedOrderNo;
 				m_NextAddedOrderNo++;
 				List.Add( obj );

@@ -79,7 +79,7 @@ namespace Org
 		/// </summary>		
 		public int Add(CDepartment obj) 
 		{ 
-			return (List.Add((object)obj ));
+			return List.Add(obj);
 		}
 
 		/// <summary>
@@ -109,7 +109,7 @@ namespace Org
 		/// <summary>
 		/// Insert an object to this collection.
 		/// </summary>		
-		public void Insert(int index, CDepartment obj){ List.Insert(index, (object)obj);}
+		public void Insert(int index, CDepartment obj){ List.Insert(index, obj);}
 		/// <summary>
 		/// Remove an object from this collection.
 		/// </summary>		

@@ -86,7 +86,7 @@ namespace Org
         get { return m_CallerLanguage; }
         set
         {
-            string sLang = value.ToString().ToLower();
+            string sLang = value.ToLower();
             if (CUtility.InList(sLang, new string[] { "zh-tw", "zh-cn", "en-us" }))
             {
                 m_CallerLanguage = sLang;
@@ -94,7 +94,7 @@ namespace Org
             else
             {
                 m_CallerLanguage = "en-us";
-                throw new Exception(ClassName + ".CallLanguage:" + value.ToString() + ",Language value is error or not supported.");
+                throw new Exception(ClassName + ".CallLanguage:" + value + ",Language value is error or not supported.");
             }
         }
 

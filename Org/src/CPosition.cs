@@ -160,12 +160,12 @@ namespace Org
 		{
 			set
 			{	
-				string lsLang = value.ToString().ToLower();
+				string lsLang = value.ToLower();
 				if ( CUtility.InList(lsLang, new string[] {"zh-tw","zh-cn","en-us"}))
 				{	m_CallerLanguage = lsLang;}
 				else
 				{	m_CallerLanguage = "en-us";
-					throw new Exception(ClassName + ".CallLanguage:" + value.ToString() + ",Language value is error or not supported.");
+					throw new Exception(ClassName + ".CallLanguage:" + value + ",Language value is error or not supported.");
 				}
 			}
 			get
@@ -221,7 +221,7 @@ namespace Org
 			bool lbReturn = false;
 			CDAL loDAL = new CDAL();
 
-			pKey = CUtility.ToSQL((Object)pKey,"STRING");
+			pKey = CUtility.ToSQL(pKey,"STRING");
 			
 			try
 			{
@@ -258,7 +258,7 @@ namespace Org
 			bool lbReturn = false;
 			CDAL loDAL = new CDAL();
 
-			pKey = CUtility.ToSQL((Object)pKey,"STRING");
+			pKey = CUtility.ToSQL(pKey,"STRING");
 
 			try
 			{
@@ -450,19 +450,19 @@ namespace Org
 				if (sCommand == "DELETE")
 				{
 					LocalDAL.CmdType = CmdType.StoredProcedure;
-					LocalDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",CUtility.ToSQL((Object)this.PositionID,"STRING"));
+					LocalDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",CUtility.ToSQL(this.PositionID,"STRING"));
 				}
 				else
 				{
 					LocalDAL.CmdType = CmdType.StoredProcedure;
-					LocalDAL.ExecNonQuery("BPositionNewEdt_sp","'zh-tw'",sCommand,CUtility.ToSQL((Object)m_PositionID,"STRING"),
-						"N" + CUtility.ToSQL((Object)m_CName,"STRING") ,
-						CUtility.ToSQL((Object)m_EName,"STRING"),
+					LocalDAL.ExecNonQuery("BPositionNewEdt_sp","'zh-tw'",sCommand,CUtility.ToSQL(m_PositionID,"STRING"),
+						"N" + CUtility.ToSQL(m_CName,"STRING") ,
+						CUtility.ToSQL(m_EName,"STRING"),
 						m_LevelNo,
-						"N" + CUtility.ToSQL((Object)m_Note,"STRING"),
-						CUtility.ToSQL((Object)m_LUpBy,"STRING"),	
-						CUtility.ToSQL((Object)m_LUpDt,"DATE"),	
-						CUtility.ToSQL((Object)NewCode,"STRING")
+						"N" + CUtility.ToSQL(m_Note,"STRING"),
+						CUtility.ToSQL(m_LUpBy,"STRING"),	
+						CUtility.ToSQL(m_LUpDt,"DATE"),	
+						CUtility.ToSQL(NewCode,"STRING")
 					);
 				}
 				#endregion
@@ -498,7 +498,7 @@ namespace Org
 			{	
 				#region Delete From Database
 				LocalDAL.CmdType = CmdType.StoredProcedure;
-				LocalDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",CUtility.ToSQL((Object)this.PositionID,"STRING"),CUtility.ToSQL((Object)psLUpBy,"STRING"));
+				LocalDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",CUtility.ToSQL(this.PositionID,"STRING"),CUtility.ToSQL(psLUpBy,"STRING"));
 				#endregion
 			}
 			catch (Exception e)
@@ -527,10 +527,10 @@ namespace Org
 			try
 			{	
 				#region Delete From Database
-				psKey = CUtility.ToSQL((Object)psKey,"STRING");
+				psKey = CUtility.ToSQL(psKey,"STRING");
 				
 				LocalDAL.CmdType = CmdType.StoredProcedure;
-				LocalDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",psKey,CUtility.ToSQL((Object)psLUpBy,"STRING"));
+				LocalDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",psKey,CUtility.ToSQL(psLUpBy,"STRING"));
 				#endregion
 			}
 			catch (Exception e)

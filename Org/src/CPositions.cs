@@ -72,7 +72,7 @@ namespace Org
 		/// </summary>		
 		public int Add(CPosition obj) 
 		{ 
-			return (List.Add((object)obj ));
+			return List.Add(obj);
 		}
 
 		/// <summary>
@@ -102,7 +102,7 @@ namespace Org
 		/// <summary>
 		/// Insert an object to this collection.
 		/// </summary>		
-		public void Insert(int index, CPosition obj){ List.Insert(index, (object)obj);}
+		public void Insert(int index, CPosition obj){ List.Insert(index, obj);}
 		/// <summary>
 		/// Remove an object from this collection.
 		/// </summary>		

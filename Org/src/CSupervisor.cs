@@ -259,7 +259,7 @@ namespace Org
                 
 				loDALLocal = new CDAL();
 				loDALLocal.CmdType = CmdType.Text;
-				loIDR = loDALLocal.ExecReader(psSql, new object[]{});     
+				loIDR = loDALLocal.ExecReader(psSql);     
                 
 				while(loIDR.Read())
 				{
@@ -594,7 +594,7 @@ namespace Org
 		{
 			for(int i=0; i<arrObj.Length; i++)
 			{ 
-				CSupervisor loObj = (CSupervisor)arrObj[i];
+				CSupervisor loObj = arrObj[i];
 				Add(loObj);
 			}
 		}
