@@ -951,20 +951,20 @@ namespace Org
 		/// <returns></returns>
 		public static string GetDeptName(string psDeptID, params string[] psLang)
 		{
-			string emp = "";
+			string rtn = "";
 			string sql = "select CnName from NewDepartment_vw where DeptCode = '"+EscapeSql(psDeptID)+"'";
 
 			CDAL oCDAL = new CDAL();
 			try
 			{
 				oCDAL.CmdType = CmdType.Text;
-				emp = oCDAL.ExecString(sql);
+				rtn = oCDAL.ExecString(sql);
 			}
 			finally
 			{
 				oCDAL.CloseConn();
 			}
-			return emp;
+			return rtn;
 		}
 
 		/// <summary>
@@ -1058,36 +1058,36 @@ namespace Org
 		/// <returns>true: hit the level,or false:not hit</returns>
         public static bool HasDeptLevel(string psDeptID, int pnDeptLevel)
         {
-            string psMark;
-            string sDeptId;
-            int levelID;
+            string sDeptString;
+            string sLevel;
+            int nPos;
             bool bHit = false;
             CDAL oCDAL = new CDAL();
             try
             {
                 oCDAL.CmdType = CmdType.StoredProcedure;
-                psMark = oCDAL.ExecString("GetDeptStringByDept_sp",
+                sDeptString = oCDAL.ExecString("GetDeptStringByDept_sp",
                     "'zh-tw'",
                     CUtility.Quote(psDeptID));
 
                 oCDAL.CloseConn();
-                if (psMark == "")
+                if (sDeptString == "")
                 {
                     throw new Exception("HasDeptLevel: Not found the department:"
                         + psDeptID + ".");
                 }
 
-                sDeptId = pnDeptLevel.ToString() + ":";
+                sLevel = pnDeptLevel.ToString() + ":";
 
-                levelID = ("," + psMark).IndexOf("," + sDeptId);
-                if (levelID >= 0)
+                nPos = ("," + sDeptString).IndexOf("," + sLevel);
+                if (nPos >= 0)
                 {
-                    string strTemp = psMark.Substring(levelID + sDeptId.Length);
-                    levelID = strTemp.IndexOf(",");
-                    if (levelID > 0)
+                    string strTemp = sDeptString.Substring(nPos + sLevel.Length);
+                    nPos = strTemp.IndexOf(",");
+                    if (nPos > 0)
                     {
-                        string fid = strTemp.Substring(0, levelID);
-                        if (fid != "NODEPT")
+                        string sLevelDept = strTemp.Substring(0, nPos);
+                        if (sLevelDept != "NODEPT")
                         {
                             bHit = true;
                         }
@@ -1162,17 +1162,15 @@ namespace Org
         public static string getDeptSupervisor(string deptID)
         {
             string rtn = "";
-            string rtnEmpName = "";
 
             CDAL oCDAL = new CDAL();
-            DataTable ds = null;
+            DataTable dt = null;
             try
             {
-                ds = oCDAL.GetDataTable("select distinct a.EmpNo,a.EmpName " 
+                dt = oCDAL.GetDataTable("select distinct a.EmpNo,a.EmpName " 
                     + " from departSupervisor_vw a where  a.deptID='"+EscapeSql(deptID)+"'"
                     );
-                rtn = ds.DefaultView[0]["EmpNo"].ToString();
-                rtnEmpName = ds.DefaultView[0]["EmpName"].ToString();
+                rtn = dt.DefaultView[0]["EmpNo"].ToString();
             }
             catch (Exception)
             {

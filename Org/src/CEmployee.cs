@@ -312,56 +312,56 @@ namespace Org {
 
         /*Copy()*/
         public CEmployee Copy() {
-            CEmployee a = new CEmployee();
-            a.UserID = m_UserID;
-            a.EmployeeID = m_EmployeeID;
-            a.DeptID = m_DeptID;
-            a.CDeptName = m_CDeptName;
-            a.EDeptName = m_EDeptName;
-            a.CLastName = m_CLastName;
-            a.CFirstName = m_CFirstName;
-            a.EFirstName = m_EFirstName;
-            a.EMidName = m_EMidName;
-            a.ELastName = m_ELastName;
-            a.Sex = m_Sex;
-            a.PositionID = m_PositionID;
-            a.CPositionName = m_CPositionName;
-            a.EPositionName = m_EPositionName;
-            a.GradeID = m_GradeID;
-            a.CGradeName = m_CGradeName;
-            a.EGradeName = m_EGradeName;
-            a.PositionSeriesID = m_PositionSeriesID;
-            a.PSName = m_PSName;
-            a.AssistantID = m_AssistantID;
-            a.Birthday = m_Birthday;
-            a.ProvinceID = m_ProvinceID;
-            a.County = m_County;
-            a.MarriageStatus = m_MarriageStatus;
-            a.EducationDegree = m_EducationDegree;
-            a.InDate = m_InDate;
-            a.Status = m_Status;
-            a.IsExpatriate = m_IsExpatriate;
-            a.Nationality = m_Nationality;
-            a.EMail = m_EMail;
-            a.Telephone = m_Telephone;
-            a.Mobile = m_Mobile;
-            a.Fax = m_Fax;
-            a.Absent = m_Absent;
-            a.m_Password = m_Password;
-            a.Note = m_Note;
-            a.SiteID = m_SiteID;
-            a.SiteName = m_SiteName;
-            a.Reserve1 = m_Reserve1;
-            a.Reserve2 = m_Reserve2;
-            a.Reserve3 = m_Reserve3;
-            a.Reserve4 = m_Reserve4;
-            a.Reserve5 = m_Reserve5;
-            a.LUpBy = m_LUpBy;
-            a.LUpDt = m_LUpDt;
-            a.NewCode = NewCode;
-            a.IsNewAdded = IsNewAdded;
-            a.IsDeleted = IsDeleted;
-            return a;
+            CEmployee loEmp = new CEmployee();
+            loEmp.UserID = m_UserID;
+            loEmp.EmployeeID = m_EmployeeID;
+            loEmp.DeptID = m_DeptID;
+            loEmp.CDeptName = m_CDeptName;
+            loEmp.EDeptName = m_EDeptName;
+            loEmp.CLastName = m_CLastName;
+            loEmp.CFirstName = m_CFirstName;
+            loEmp.EFirstName = m_EFirstName;
+            loEmp.EMidName = m_EMidName;
+            loEmp.ELastName = m_ELastName;
+            loEmp.Sex = m_Sex;
+            loEmp.PositionID = m_PositionID;
+            loEmp.CPositionName = m_CPositionName;
+            loEmp.EPositionName = m_EPositionName;
+            loEmp.GradeID = m_GradeID;
+            loEmp.CGradeName = m_CGradeName;
+            loEmp.EGradeName = m_EGradeName;
+            loEmp.PositionSeriesID = m_PositionSeriesID;
+            loEmp.PSName = m_PSName;
+            loEmp.AssistantID = m_AssistantID;
+            loEmp.Birthday = m_Birthday;
+            loEmp.ProvinceID = m_ProvinceID;
+            loEmp.County = m_County;
+            loEmp.MarriageStatus = m_MarriageStatus;
+            loEmp.EducationDegree = m_EducationDegree;
+            loEmp.InDate = m_InDate;
+            loEmp.Status = m_Status;
+            loEmp.IsExpatriate = m_IsExpatriate;
+            loEmp.Nationality = m_Nationality;
+            loEmp.EMail = m_EMail;
+            loEmp.Telephone = m_Telephone;
+            loEmp.Mobile = m_Mobile;
+            loEmp.Fax = m_Fax;
+            loEmp.Absent = m_Absent;
+            loEmp.m_Password = m_Password;
+            loEmp.Note = m_Note;
+            loEmp.SiteID = m_SiteID;
+            loEmp.SiteName = m_SiteName;
+            loEmp.Reserve1 = m_Reserve1;
+            loEmp.Reserve2 = m_Reserve2;
+            loEmp.Reserve3 = m_Reserve3;
+            loEmp.Reserve4 = m_Reserve4;
+            loEmp.Reserve5 = m_Reserve5;
+            loEmp.LUpBy = m_LUpBy;
+            loEmp.LUpDt = m_LUpDt;
+            loEmp.NewCode = NewCode;
+            loEmp.IsNewAdded = IsNewAdded;
+            loEmp.IsDeleted = IsDeleted;
+            return loEmp;
         }
 
         /*Permission(Key)*/
@@ -684,13 +684,13 @@ namespace Org {
 
         //GetRoleByEmployeeID
         public static DataSet GetRoleByEmployeeID(string employeeID) {
-            CDAL oGetDAL = null;
+            CDAL oDAL = null;
             DataSet ds = null;
 
             try {
-                oGetDAL = new CDAL();
-                oGetDAL.CmdType = CmdType.StoredProcedure;
-                ds = oGetDAL.GetDataSet("BEmployeeSelDel_sp"
+                oDAL = new CDAL();
+                oDAL.CmdType = CmdType.StoredProcedure;
+                ds = oDAL.GetDataSet("BEmployeeSelDel_sp"
                , "'zh-tw'"
                , "'GetRoleByEmployeeID'"
                , CUtility.Quote(employeeID)
@@ -701,7 +701,7 @@ namespace Org {
                 throw new Exception(CEmployee.ClassName + ".GetEmpsByDeptID:" + err.Message);
             }
             finally {
-                oGetDAL.CloseConn();
+                oDAL.CloseConn();
             }
         }
 
@@ -901,19 +901,19 @@ namespace Org {
         /// </summary>
         /// <param name="strEmail">電子信箱。</param>
         public static int GetEmpLevelNO(string strEmail) {
-            CDAL oIntDAL = null;
+            CDAL oDAL = null;
             string strSQL;
             int intRet = 0;
             try {
-                oIntDAL = new CDAL();
-                oIntDAL.CmdType = CmdType.Text;
+                oDAL = new CDAL();
+                oDAL.CmdType = CmdType.Text;
                 strSQL = "select b.LevelNo from bemployee as a left join BPosition as b on a.PositionID=b.PositionID where a.Email='" + EscapeSql(strEmail) + "'";
-                intRet = oIntDAL.ExecInt(strSQL);
-                oIntDAL.CloseConn();
+                intRet = oDAL.ExecInt(strSQL);
+                oDAL.CloseConn();
             }
             catch (System.Exception) {
                 intRet = 0;
-                oIntDAL.CloseConn();
+                oDAL.CloseConn();
             }
 
 
@@ -1021,16 +1021,16 @@ namespace Org {
         public static int GetDeptLevel(string psEmpID) {
             string lsCmd;
             int lnLevelNo = -1;
-            object CheckExist = null;
+            object loLevelNo = null;
 
             try {
                 CDAL loDAL = new CDAL();
                 lsCmd = "select levelid from NewEmployee_vw where employeeid='" + EscapeSql(psEmpID) + "'";
                 loDAL.CmdType = CmdType.Text;
-                CheckExist = loDAL.ExecScalar(lsCmd);
+                loLevelNo = loDAL.ExecScalar(lsCmd);
                 loDAL.CloseConn();
-                if (CheckExist != null) {
-                    lnLevelNo = Convert.ToInt32(CheckExist);
+                if (loLevelNo != null) {
+                    lnLevelNo = Convert.ToInt32(loLevelNo);
                 }
                 else {
                     throw new Exception(CEmployee.ClassName + ".GetDeptLevel: Not found the department level No. for employee:" + psEmpID);
@@ -1047,7 +1047,7 @@ namespace Org {
         /// <param name="psEmpID">Employee ID.</param>
         /// <returns>True or false.</returns>
         public static bool IsEngineer(string psEmpID) {
-            bool lbRetur = false;
+            bool lbRet = false;
             string lsCmd = "select gradeid from bemployee_vw where employeeid='" + EscapeSql(psEmpID) + "'";
             string gradeID = "";
             string strLevelNO = "";
@@ -1056,7 +1056,7 @@ namespace Org {
             try {
                 gradeID = loDAL.ExecString(lsCmd);
                 if (gradeID == "") {
-                    lbRetur = false;
+                    lbRet = false;
                 }
                 else {
                     lsCmd = "select levelno from bgrade_vw where gradeid='" + EscapeSql(gradeID) + "'";
@@ -1066,10 +1066,10 @@ namespace Org {
                     }
 
                     if (int.Parse(strLevelNO) > 100) {
-                        lbRetur = true;
+                        lbRet = true;
                     }
                     else {
-                        lbRetur = false;
+                        lbRet = false;
                     }
                 }
             }
@@ -1079,7 +1079,7 @@ namespace Org {
             finally {
                 loDAL.CloseConn();
             }
-            return lbRetur;
+            return lbRet;
         }
 
         /// <summary>Get employee's Dept ID.
@@ -1178,36 +1178,36 @@ namespace Org {
         }
 
         public static string GetSupvIDNoErr(string psEmpID, int pnLevelNo) {
-            string TManID = "";
+            string lsSupvID = "";
 
-            string strU;
+            string lsSupvIDString;
             string[] arrList;
-            int checkExist;
+            int lnPos;
             int i, j;
 
 
             CDAL pDAL = new CDAL();
             try {
                 pDAL.CmdType = CmdType.StoredProcedure;
-                strU = pDAL.ExecString("GetSupvIDString_sp"
+                lsSupvIDString = pDAL.ExecString("GetSupvIDString_sp"
                                     , "'zh-tw'"
                                     , CUtility.Quote(psEmpID));
 
                 pDAL.CloseConn();
-                if (strU == "") {
+                if (lsSupvIDString == "") {
                     throw new Exception(CEmployee.ClassName + ".GetSupvIDNoErr: Not found the supervisor of employee:"
                         + psEmpID + ",Level:" + pnLevelNo.ToString());
                 }
 
-                arrList = strU.Split(';');
+                arrList = lsSupvIDString.Split(';');
                 for (i = 0; i < arrList.Length; i++) {
                     // 不檢查0
                     for (j = 1; j <= 6; j++) {
                         if (j == pnLevelNo) {
-                            string hold = j.ToString() + ":";
-                            checkExist = arrList[i].IndexOf(hold);
-                            if (checkExist >= 0) {
-                                TManID = arrList[i].Substring(checkExist + 2);
+                            string lsLevel = j.ToString() + ":";
+                            lnPos = arrList[i].IndexOf(lsLevel);
+                            if (lnPos >= 0) {
+                                lsSupvID = arrList[i].Substring(lnPos + lsLevel.Length);
                             }
                         }
                     }
@@ -1222,7 +1222,7 @@ namespace Org {
 
 
 
-            return TManID;
+            return lsSupvID;
         }
 
         /// <summary>Get employee's All managerID.
@@ -1296,12 +1296,12 @@ namespace Org {
         /// <param name="pnLevelNo"></param>
         /// <returns></returns>
         public static bool IsDeptSupervisor(string psEmpID, int pnLevelNo) {
-            bool lsSupvID = false;
+            bool lbIsSupv = false;
 
             CDAL loDAL = new CDAL();
             try {
                 loDAL.CmdType = CmdType.Function;
-                lsSupvID = loDAL.ExecBoolean("IsDeptSupervisor_fn"
+                lbIsSupv = loDAL.ExecBoolean("IsDeptSupervisor_fn"
                     , CUtility.Quote(psEmpID)
                     , pnLevelNo);
             }
@@ -1311,7 +1311,7 @@ namespace Org {
             finally {
                 loDAL.CloseConn();
             }
-            return lsSupvID;
+            return lbIsSupv;
         }
 
         /// <summary>Determine the position degree by the employee No.
@@ -1619,13 +1619,13 @@ namespace Org {
 
         //按部門
         public static DataSet GetEmpsByDeptID(string psDeptID) {
-            CDAL oGetDAL = null;
+            CDAL oDAL = null;
             DataSet ds = null;
 
             try {
-                oGetDAL = new CDAL();
-                oGetDAL.CmdType = CmdType.StoredProcedure;
-                ds = oGetDAL.GetDataSet("BEmployeeSelDel_sp"
+                oDAL = new CDAL();
+                oDAL.CmdType = CmdType.StoredProcedure;
+                ds = oDAL.GetDataSet("BEmployeeSelDel_sp"
                , "'zh-tw'"
                , "'EMP_IN_DEPT'"
                , CUtility.Quote(psDeptID)
@@ -1636,7 +1636,7 @@ namespace Org {
                 throw new Exception(CEmployee.ClassName + ".GetEmpsByDeptID:" + err.Message);
             }
             finally {
-                oGetDAL.CloseConn();
+                oDAL.CloseConn();
             }
         }
 

@@ -514,15 +514,15 @@ namespace Org
         else {
             sSql = "select CName from orgchart_link.orgchart.dbo.bExpenseCode where expenseCode = '" + SqlEscape(psExpenseCodeID) + "'"; 
         }
-       CDAL mdalCmd = new CDAL();
+       CDAL objDAL = new CDAL();
        try
        {
-         mdalCmd.CmdType = CmdType.Text;
-         strVAL = mdalCmd.ExecString(sSql);
+         objDAL.CmdType = CmdType.Text;
+         strVAL = objDAL.ExecString(sSql);
        }
        finally
        {
-         mdalCmd.CloseConn();
+         objDAL.CloseConn();
        }
        return strVAL;
    }

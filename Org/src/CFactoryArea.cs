@@ -130,7 +130,7 @@ namespace Org
         public static bool Exists(string pKey)
         {
             IDataReader dr = null;
-            bool lb = false;
+            bool lbRet = false;
             CDAL loDAL = new CDAL();
             pKey = CUtility.ToSQL(pKey, "STRING");
             try
@@ -140,7 +140,7 @@ namespace Org
 						"'zh-tw'", "'ONE'", pKey);
                 if (dr.Read())
                 {
-                    lb = true;
+                    lbRet = true;
                 }
             }
             catch (System.Exception ex)
@@ -156,14 +156,14 @@ namespace Org
                 }
                 loDAL.CloseConn();
             }
-            return lb;
+            return lbRet;
         }
 
         //------------------------------------------------
         public bool Load(string pKey)
         {
             IDataReader dr = null;
-            bool lb = false;
+            bool lbRet = false;
             CDAL loDAL = new CDAL();
             pKey = CUtility.ToSQL(pKey, "STRING");
             try
@@ -174,7 +174,7 @@ namespace Org
                 if (dr.Read())
                 {
                     DataFromSource(dr);
-                    lb = true;
+                    lbRet = true;
                 }
                 else
                 {
@@ -194,7 +194,7 @@ namespace Org
                 }
                 loDAL.CloseConn();
             }
-            return lb;
+            return lbRet;
         }
 
         public static CFactoryAreas LoadPage(int pnPageIndex, int pnPageSize)

@@ -416,7 +416,7 @@ namespace Org
 		public bool Save(CDAL poDAL)
 		{	
 			string sCommand = "";
-			CDAL LocalDAL;
+			CDAL loDAL;
 
 			if ( PositionID.Length == 0 )
 			{
@@ -440,22 +440,22 @@ namespace Org
 			}
 			
 			if (poDAL == null )
-			{	LocalDAL = new CDAL();				}
+			{	loDAL = new CDAL();				}
 			else
-			{	LocalDAL = poDAL;					}	//获取外部传入的变量
+			{	loDAL = poDAL;					}	//获取外部传入的变量
 		
 			try
 			{	
 				#region Save to Database
 				if (sCommand == "DELETE")
 				{
-					LocalDAL.CmdType = CmdType.StoredProcedure;
-					LocalDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",CUtility.ToSQL(this.PositionID,"STRING"));
+					loDAL.CmdType = CmdType.StoredProcedure;
+					loDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",CUtility.ToSQL(this.PositionID,"STRING"));
 				}
 				else
 				{
-					LocalDAL.CmdType = CmdType.StoredProcedure;
-					LocalDAL.ExecNonQuery("BPositionNewEdt_sp","'zh-tw'",sCommand,CUtility.ToSQL(m_PositionID,"STRING"),
+					loDAL.CmdType = CmdType.StoredProcedure;
+					loDAL.ExecNonQuery("BPositionNewEdt_sp","'zh-tw'",sCommand,CUtility.ToSQL(m_PositionID,"STRING"),
 						"N" + CUtility.ToSQL(m_CName,"STRING") ,
 						CUtility.ToSQL(m_EName,"STRING"),
 						m_LevelNo,
@@ -468,13 +468,13 @@ namespace Org
 				#endregion
 				
 				if (poDAL == null)
-				{	LocalDAL.CloseConn();}
+				{	loDAL.CloseConn();}
 				return true;
 			}
 			catch (Exception e)
 			{	
 				if (poDAL == null)
-				{	LocalDAL.CloseConn();
+				{	loDAL.CloseConn();
 				}
 				throw new Exception(ClassName + ".Save:" + e.Message);
 			}
@@ -486,19 +486,19 @@ namespace Org
 		/// </summary>
 		public bool Delete(string psLUpBy)
 		{	
-			CDAL LocalDAL;
+			CDAL loDAL;
 			
 			if ( PositionID.Length == 0 )
 			{
 				throw new Exception(ClassName + ".Delete:PositionID can not be empty.");
 			}
 
-			LocalDAL = new CDAL();
+			loDAL = new CDAL();
 			try
 			{	
 				#region Delete From Database
-				LocalDAL.CmdType = CmdType.StoredProcedure;
-				LocalDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",CUtility.ToSQL(this.PositionID,"STRING"),CUtility.ToSQL(psLUpBy,"STRING"));
+				loDAL.CmdType = CmdType.StoredProcedure;
+				loDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",CUtility.ToSQL(this.PositionID,"STRING"),CUtility.ToSQL(psLUpBy,"STRING"));
 				#endregion
 			}
 			catch (Exception e)
@@ -506,7 +506,7 @@ namespace Org
 				throw new Exception(ClassName + ".Delete:" + e.Message);
 			}
 			finally
-			{	LocalDAL.CloseConn();}
+			{	loDAL.CloseConn();}
 			return true;
 		}
 
@@ -516,21 +516,21 @@ namespace Org
 		/// </summary>
 		public static bool Delete(string psLUpBy, string psKey)
 		{	
-			CDAL LocalDAL;
+			CDAL loDAL;
 			
 			if ( psKey.Length == 0 )
 			{
 				throw new Exception(ClassName + ".Delete:PositionID can not be empty.");
 			}
 
-			LocalDAL = new CDAL();
+			loDAL = new CDAL();
 			try
 			{	
 				#region Delete From Database
 				psKey = CUtility.ToSQL(psKey,"STRING");
 				
-				LocalDAL.CmdType = CmdType.StoredProcedure;
-				LocalDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",psKey,CUtility.ToSQL(psLUpBy,"STRING"));
+				loDAL.CmdType = CmdType.StoredProcedure;
+				loDAL.ExecNonQuery("BPositionSelDel_sp","'zh-tw'","'DELETE'",psKey,CUtility.ToSQL(psLUpBy,"STRING"));
 				#endregion
 			}
 			catch (Exception e)
@@ -538,7 +538,7 @@ namespace Org
 				throw new Exception(ClassName + ".Delete:" + e.Message);
 			}
 			finally
-			{	LocalDAL.CloseConn();}
+			{	loDAL.CloseConn();}
 			return true;
 		}
 		#endregion
