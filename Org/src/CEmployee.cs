@@ -1415,9 +1415,9 @@ namespace Org {
             if (!Exists(psEmpID)) return "";
             CEmployee oEmp;
             oEmp = new CEmployee(psEmpID);
-            String tempAI = oEmp.AssistantID.Trim();
-            if (tempAI != "") {
-                oEmp = new CEmployee(tempAI);
+            String strAssistantID = oEmp.AssistantID.Trim();
+            if (strAssistantID != "") {
+                oEmp = new CEmployee(strAssistantID);
                 retStr = oEmp.EMail;
             }
             else {
@@ -1456,9 +1456,9 @@ namespace Org {
             if (!Exists(psEmpID)) return "";
             CEmployee oEmp;
             oEmp = new CEmployee(psEmpID);
-            String tempAI = oEmp.AssistantID.Trim();
-            if (tempAI != "") {
-                oEmp = new CEmployee(tempAI);
+            String strAssistantID = oEmp.AssistantID.Trim();
+            if (strAssistantID != "") {
+                oEmp = new CEmployee(strAssistantID);
                 if (psLang.Length > 0) {
                     if (psLang[0].ToLower() == "zh-tw")
                         retStr = oEmp.CLastName + oEmp.CFirstName;
