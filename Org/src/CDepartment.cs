@@ -474,11 +474,11 @@ namespace Org
 		/// <summary>
 		/// Find out whether the department exists.
 		/// </summary>
-		/// <param name="psDeptCOde">Department code for query.</param>
+		/// <param name="psDeptCode">Department code for query.</param>
 		/// <returns>
 		/// True: the department exists, else False.
 		/// </returns>
-		public static bool Exists(string psDeptCOde)
+		public static bool Exists(string psDeptCode)
 		{
 			bool isExist = false;
 			CDAL oCDAL = null;
@@ -490,7 +490,7 @@ namespace Org
                     oCDAL.ExecBoolean("DepartmentSelDel_sp",
                         "'zh-tw'",
                         "'EXISTS'",
-                        CUtility.Quote(psDeptCOde));
+                        CUtility.Quote(psDeptCode));
 			}
 			catch (Exception e)
 			{
@@ -508,9 +508,9 @@ namespace Org
 		/// Remark:
 		/// 根據提供的Key值載入一個部門資料
 		/// </summary>
-		/// <param cDepartment="psKey">配置項編碼</param>
+		/// <param name="psDeptCode">配置項編碼</param>
 		/// <returns></returns>
-		public bool Load(string psDeptCOde)
+		public bool Load(string psDeptCode)
 		{
 			IDataReader dr = null;
 			CDAL oCDAL = null;
@@ -522,7 +522,7 @@ namespace Org
                 dr = oCDAL.ExecReader("DepartmentSelDel_sp",
                     "'zh-tw'",
                     "'ONE'",
-                    CUtility.Quote(psDeptCOde));
+                    CUtility.Quote(psDeptCode));
 				if (dr.Read())
 				{
 					this.DataFromSource(dr);
@@ -555,8 +555,8 @@ namespace Org
 		/// Remark:
 		/// Load the Given Page of the Department.
 		/// </summary>
-		/// <param cDepartment="pnPageIndex">The Index of the page</param>
-		/// <param cDepartment="pnPageSize">The Size of the Page</param>
+		/// <param name="pnPageIndex">The Index of the page</param>
+		/// <param name="pnPageSize">The Size of the Page</param>
         /// <returns>the object of CDepartments</returns>
 		public static CDepartments LoadPage(int pnPageIndex, int pnPageSize)
 		{
@@ -604,7 +604,7 @@ namespace Org
 		/// Remark:
 		/// Load the Departments by Sql.
 		/// </summary>
-		/// <param cDepartment="psSql">The sql statement</param>
+		/// <param name="psSql">The sql statement</param>
 		/// <returns></returns>
 		public static CDepartments LoadBySql(string psSql)
 		{
@@ -763,7 +763,7 @@ namespace Org
 		/// Remark:
 		/// Save the department.
 		/// </summary>
-		/// <param cDepartment="poDAL">Database Access Layer</param>
+		/// <param name="poDAL">Database Access Layer</param>
 		/// <returns>
 		/// True: Save successfully.
 		/// False: Save failed.
@@ -947,7 +947,7 @@ namespace Org
 		/// Remark:
 		/// Get the department name.
 		/// </summary>
-		/// <param cDepartment="psDeptID">部門編號</param>
+		/// <param name="psDeptID">部門編號</param>
 		/// <returns></returns>
 		public static string GetDeptName(string psDeptID, params string[] psLang)
 		{
