@@ -151,7 +151,7 @@ namespace Org
 		public static bool Exists(string pKey)
 		{
 			IDataReader objIDR = null;
-			bool objRet = false;
+			bool lbRet = false;
 			CDAL objDAL = new CDAL();
       try
       {
@@ -159,10 +159,10 @@ namespace Org
         objIDR = objDAL.ExecReader("BExpenseCodeSelDel_sp", "'zh-tw'", "'ONE'", "'" + SqlEscape(pKey) + "'");
         if (objIDR.Read())
         {
-          objRet = true;
+          lbRet = true;
         }
 
-        return objRet;
+        return lbRet;
       }
 			catch (Exception ex)
 			{
@@ -211,7 +211,7 @@ namespace Org
 		public bool Load(string pKey)
 		{
 			IDataReader objIDR = null;
-			bool objRet = false;
+			bool lbRet = false;
 			CDAL objDAL = new CDAL();
 			try
 			{
@@ -220,13 +220,13 @@ namespace Org
         if (objIDR.Read())
 				{
 					DataFromSource(objIDR);
-					objRet = true;
+					lbRet = true;
 				}
 				else
 				{
 					throw new Exception (ClassName+".Load:Not found:"+ pKey);
 				}
-				return objRet;
+				return lbRet;
 			}
 			catch (Exception ex)
 			{
