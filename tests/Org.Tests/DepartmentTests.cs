@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Org.Tests
 {
-	// Jobs 1, 4, 5 and 6: departments, supervisors, their links, co-supervisors.
+	// Departments, supervisors, their links, co-supervisors.
 	public class DepartmentTests
 	{
 		[Fact]

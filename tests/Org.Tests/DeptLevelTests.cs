@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Org.Tests
 {
-	// Job 8: department levels.
+	// Department levels.
 	public class DeptLevelTests
 	{
 		[Fact]

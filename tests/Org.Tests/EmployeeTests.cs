@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Org.Tests
 {
-	// Jobs 9 and 10: employee records and login.
+	// Employee records and login.
 	public class EmployeeTests
 	{
 		[Fact]

@@ -64,7 +64,7 @@ namespace Org.Tests
 		}
 	}
 
-	// Jobs 2, 3, 7, 11 and 12: look-ups, hierarchy, co-supervisor rules and the supervisor chain.
+	// Look-ups, hierarchy, co-supervisor rules and the supervisor chain.
 	public class HierarchyTests : IClassFixture<OrgTree>
 	{
 		[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Org.Tests
 {
-	// Jobs 13, 14, 15, 16: expense codes, factory areas, grades, positions.
+	// Expense codes, factory areas, grades, positions.
 	public class RecordTests
 	{
 		[Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Org.Tests
 {
-	// Job 17: ordered background work.
+	// Ordered background work.
 	public class ThreadPoolQueueWorkerTests
 	{
 		[Fact]
